@@ -241,12 +241,10 @@ namespace OPCSM_Main
             // 
             // singleFileToolStripMenuItem
             // 
-            this.singleFileToolStripMenuItem.Enabled = false;
             this.singleFileToolStripMenuItem.Name = "singleFileToolStripMenuItem";
             this.singleFileToolStripMenuItem.Size = new System.Drawing.Size(125, 22);
             this.singleFileToolStripMenuItem.Text = "Single file";
             this.singleFileToolStripMenuItem.ToolTipText = "Open single file but it\'s not included in project.";
-            this.singleFileToolStripMenuItem.Visible = false;
             this.singleFileToolStripMenuItem.Click += new System.EventHandler(this.singleFileToolStripMenuItem_Click);
             // 
             // toolStripSeparator18
@@ -551,7 +549,6 @@ namespace OPCSM_Main
             this.generateIncidenceMatrixToolStripMenuItem.Name = "generateIncidenceMatrixToolStripMenuItem";
             this.generateIncidenceMatrixToolStripMenuItem.Size = new System.Drawing.Size(211, 22);
             this.generateIncidenceMatrixToolStripMenuItem.Text = "Generate incidence matrix";
-            this.generateIncidenceMatrixToolStripMenuItem.Visible = false;
             this.generateIncidenceMatrixToolStripMenuItem.Click += new System.EventHandler(this.generateIncidenceMatrixToolStripMenuItem_Click);
             // 
             // tbWindowMenu

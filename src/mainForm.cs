@@ -16,10 +16,10 @@ using System.Linq;
 using System.Xml.Schema;
 using System.Runtime.InteropServices;
 
-using Tamairon.OPCStateMatic.OPC;
+using Selrerex.OPCStateMatic.OPC_Protocol.OPCDrivers;
 
-using Tamairon.OPCStateMatic;
-using Tamairon.OPCStateMatic.Elements;
+using Selrerex.OPCStateMatic;
+using Selrerex.OPCStateMatic.Elements;
 using Global = OPCSM.Global;
 
 namespace OPCSM_Main
@@ -205,7 +205,7 @@ namespace OPCSM_Main
 
         private void singleFileToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            
+            LoadDialog(false);
         }
         private void generateIncidenceMatrixToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -242,7 +242,7 @@ namespace OPCSM_Main
             // back. CloseProjectAction sets it back to 0.
             indexGroup++;
             designer.SizePaper = cDesignerOSM.A3;
-            designer.ExternalEvent += new Tamairon.OPCStateMatic.cProcessEvents(launch_event);
+            designer.ExternalEvent += new Selrerex.OPCStateMatic.cProcessEvents(launch_event);
             project.AddDocument(designer);
             ActiveDocument = designer;
             UpdateAfterFocusChange();
@@ -264,7 +264,7 @@ namespace OPCSM_Main
             // The counter still goes up so that later new documents do not take a group_N name an
             // imported document may already use.
             indexGroup++;
-            designer.ExternalEvent += new Tamairon.OPCStateMatic.cProcessEvents(launch_event);
+            designer.ExternalEvent += new Selrerex.OPCStateMatic.cProcessEvents(launch_event);
             project.Container.Add(designer);
             ActiveDocument = designer;
             UpdateAfterFocusChange();
@@ -586,35 +586,33 @@ namespace OPCSM_Main
                         break;
 
                 }
-                // Checks KeyCode, which ignores modifiers. Ctrl+C or Shift+C therefore also add a
-                // counter here, and Shift+C adds a condition as well as a counter, in addition to
-                // the switch above.
-                if (e.KeyCode == Keys.S)
+                // Plain letters only: with Shift or Ctrl held the switch above handles the key.
+                if (e.KeyData == Keys.S)
                 {
                     AddElement(ElementTypeOSM.state, false);
                 }
-                if (e.KeyCode == Keys.B)
+                if (e.KeyData == Keys.B)
                 {
                     AddElement(ElementTypeOSM.bitstatus, false);
                 }
-                if (e.KeyCode == Keys.C)
+                if (e.KeyData == Keys.C)
                 {
                     AddElement(ElementTypeOSM.counter, false);
                 }
-                if (e.KeyCode == Keys.I)
+                if (e.KeyData == Keys.I)
                 {
                     AddElement(ElementTypeOSM.condition, false);
                 }
-                if (e.KeyCode == Keys.E)
+                if (e.KeyData == Keys.E)
                 {
                     AddElement(ElementTypeOSM.var_equation, false);
                 }
-                if (e.KeyCode == Keys.R)
+                if (e.KeyData == Keys.R)
                 {
                     AddElement(ElementTypeOSM.reset, false);
                 }
 
-                if (e.KeyCode == Keys.O)
+                if (e.KeyData == Keys.O)
                 {
                     AddElement(ElementTypeOSM.opc_in, false);
                 }
@@ -840,7 +838,7 @@ namespace OPCSM_Main
                         designer.Enabled = true;
                         designer.Visible = true;
                         designer.MdiParent = this;
-                        designer.ExternalEvent += new Tamairon.OPCStateMatic.cProcessEvents(launch_event);
+                        designer.ExternalEvent += new Selrerex.OPCStateMatic.cProcessEvents(launch_event);
                         ActiveDocument = designer;
                         UpdateAfterFocusChange();
                     }
@@ -1359,18 +1357,17 @@ namespace OPCSM_Main
                 MenuItem menuNotationObject = new MenuItem();
                 menuNotationObject.Text = "Notation";
 
-                // Builds the Add objects submenus from enum names split on '_': text_group or
-                // text_group_sub. Group "fl" is flow control, "in" is interactive (sub "ac" for
+                // Builds the Add objects submenus from the element types' menu names split on '_':
+                // text_group or text_group_sub. Group "fl" is flow control, "in" is interactive (sub "ac" for
                 // actuators, anything else for monitors), "opc" and "no" for notation. Other
                 // groups are skipped.
                 foreach (ElementTypeOSM t in Enum.GetValues(typeof(ElementTypeOSM)))
                 {
-                    string[] temp = t.ToString().Split('_');
+                    string[] temp = t.MenuName().Split('_');
                     string text = string.Empty;
                     string group = string.Empty;
                     string sub = string.Empty;
-                    // GetUpperBound(0) > 1 means at least three parts. A name without '_' throws
-                    // on temp[1].
+                    // GetUpperBound(0) > 1 means at least three parts.
                     if (temp.GetUpperBound(0) > 1)
                     {
                         text = temp[0];
@@ -2399,7 +2396,7 @@ namespace OPCSM_Main
         /// Adds one element to the active document, gives it project memory and records an undo
         /// step. Text gets no memory. OPC nodes also get the wrapper and its connection state.
         /// </summary>
-        private void AddElement(ElementTypeOSM t, bool commandFromMenu)
+        public void AddElement(ElementTypeOSM t, bool commandFromMenu)
         { 
             cDesignerOSM designer = ActiveDocument;        
             switch (t)

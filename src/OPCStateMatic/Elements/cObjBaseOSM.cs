@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Xml.Serialization;
+using Mathos.Parser;
+
+namespace Selrerex.OPCStateMatic.Elements
+{
+    /// <summary>
+    /// An element of a document: a node (step, condition, variable, ...) or an arrow. What the user
+    /// sets on it is public and kept in the document file; the rest lives only while the program
+    /// runs. Its simulation and OPC sides are in the other parts of this class.
+    /// </summary>
+    [XmlInclude(typeof(cNodeOSM)), XmlInclude(typeof(cArrowOSM))]
+    public partial class cObjBaseOSM
+    {
+        private MathParser parser = null;
+
+        #region kept in the document file
+
+        [Category("Element"), Description("Name shown under the figure.")]
+        public string Name { get; set; } = string.Empty;
+
+        [Category("Element"), ReadOnly(true)]
+        public int Index { get; set; }
+
+        [Browsable(false)]
+        public ElementTypeOSM NodeType { get; set; } = ElementTypeOSM.generic_element;
+
+        [Category("Element"), ReadOnly(true), Description("Its variable in the project memory.")]
+        public string MyVariable { get; set; } = string.Empty;
+
+        [Category("Element"), Description("Centre of the figure on the paper.")]
+        public Point Location { get; set; }
+
+        [Category("Simulation"), Description("A marked node holds a token when the simulation starts.")]
+        public bool Marked { get; set; }
+
+        [Category("Script"), ReadOnly(true)]
+        public string Command { get; set; } = string.Empty;
+
+        [Category("Script"), ReadOnly(true)]
+        public string MathVariables { get; set; } = string.Empty;
+
+        [Category("Script"), ReadOnly(true)]
+        public string MathExpression { get; set; } = string.Empty;
+
+        [Category("Script"), ReadOnly(true)]
+        public string MathConstants { get; set; } = string.Empty;
+
+        #endregion
+
+        #region runtime only
+
+        [XmlIgnore, Browsable(false)]
+        public bool Selected { get; set; }
+
+        [XmlIgnore, Browsable(false)]
+        public cDesignerOSM ParentDocument { get; set; }
+
+        [XmlIgnore, Browsable(false)]
+        public cProjectOSM MainProject { get; set; }
+
+        /// <summary>
+        /// The element's own expression parser; only scriptable elements have one.
+        /// </summary>
+        [XmlIgnore, Browsable(false)]
+        public MathParser Parser
+        {
+            get
+            {
+                if (parser == null && Scriptable)
+                    parser = new MathParser(true, true, true);
+                return parser;
+            }
+        }
+
+        #endregion
+
+        #region what the element type allows
+
+        [XmlIgnore, Browsable(false)]
+        public bool IsSquareFigure
+        {
+            get
+            {
+                switch (NodeType)
+                {
+                    case ElementTypeOSM.condition:
+                    case ElementTypeOSM.button:
+                    case ElementTypeOSM.indicator:
+                    case ElementTypeOSM.graphic:
+                    case ElementTypeOSM.text:
+                        return true;
+                    default:
+                        return false;
+                }
+            }
+        }
+
+        [XmlIgnore, Browsable(false)]
+        public bool Propertiable { get { return NodeType != ElementTypeOSM.generic_arrow; } }
+
+        [XmlIgnore, Browsable(false)]
+        public bool Scriptable { get { return NodeType == ElementTypeOSM.condition | NodeType == ElementTypeOSM.var_equation; } }
+
+        [XmlIgnore, Browsable(false)]
+        public bool CopyPasteable { get { return NodeType != ElementTypeOSM.generic_arrow; } }
+
+        /// <summary>
+        /// Elements that own a variable in the project memory.
+        /// </summary>
+        [XmlIgnore, Browsable(false)]
+        public bool HasVariable { get { return NodeType != ElementTypeOSM.generic_arrow & NodeType != ElementTypeOSM.text & NodeType != ElementTypeOSM.generic_element; } }
+
+        #endregion
+
+        /// <summary>
+        /// Index of each arrow of the parent document that leaves this element.
+        /// </summary>
+        [XmlIgnore, Browsable(false)]
+        public IEnumerable<int> GetArrowsFromIt
+        {
+            get
+            {
+                if (ParentDocument == null)
+                    return new List<int>();
+                return ParentDocument.Document.Container.OfType<cArrowOSM>().Where(a => a.NodeStart == Index).Select(a => a.Index).ToList();
+            }
+        }
+
+        /// <summary>
+        /// The area the figure covers on the paper.
+        /// </summary>
+        [XmlIgnore, Browsable(false)]
+        public virtual Rectangle Bounds
+        {
+            get
+            {
+                Size s = new Size(40, 40);
+                if (NodeType == ElementTypeOSM.condition) s = new Size(30, 30);
+                if (NodeType == ElementTypeOSM.graphic) s = new Size(80, 50);
+                if (NodeType == ElementTypeOSM.text) s = new Size(100, 20);
+                return new Rectangle(Location.X - s.Width / 2, Location.Y - s.Height / 2, s.Width, s.Height);
+            }
+        }
+
+        public virtual bool HitTest(Point p, cDocumentOSM doc)
+        {
+            return Bounds.Contains(p);
+        }
+
+        public virtual void Draw(Graphics g, cDocumentOSM doc)
+        {
+        }
+    }
+}
