@@ -448,6 +448,7 @@ namespace FastColoredTextBoxNS
             popup.Controls.Add(list);
 
             list.DoubleClick += (s, e) => InsertSelected();
+            list.PreviewKeyDown += (s, e) => e.IsInputKey = true;
             list.KeyDown += List_KeyDown;
             tb.Box.PreviewKeyDown += Box_PreviewKeyDown;
             tb.Box.KeyDown += Box_KeyDown;
@@ -507,6 +508,17 @@ namespace FastColoredTextBoxNS
             if (!popup.Visible)
             {
                 popup.Show();
+
+                // Some runtimes (Mono) still activate the popup; give the focus back to the box.
+                if (!tb.Box.Focused)
+                {
+                    if (owner != null)
+                    {
+                        owner.Activate();
+                    }
+
+                    tb.Box.Focus();
+                }
             }
         }
 

@@ -26,8 +26,18 @@ namespace Selrerex.OPCStateMatic.Elements
         [Category("Element"), ReadOnly(true)]
         public int Index { get; set; }
 
-        [Browsable(false)]
+        [XmlIgnore, Browsable(false)]
         public ElementTypeOSM NodeType { get; set; } = ElementTypeOSM.generic_element;
+
+        /// <summary>
+        /// NodeType as the document file keeps it (cNodeOSM hides NodeType with its family).
+        /// </summary>
+        [XmlElement("NodeType"), Browsable(false)]
+        public ElementTypeOSM ElementType
+        {
+            get { return NodeType; }
+            set { NodeType = value; }
+        }
 
         [Category("Element"), ReadOnly(true), Description("Its variable in the project memory.")]
         public string MyVariable { get; set; } = string.Empty;
