@@ -1097,10 +1097,14 @@ namespace OPCSM_Main
 
         /// <summary>
         /// Disposes every static tool window and each project document, then exits. It runs from
-        /// both Exit and FormClosing, so it can run again while closing.
+        /// both Exit and FormClosing; exitappcommand keeps it to one run while closing.
         /// </summary>
         private void TerminateAllDocuments()
         {
+            // Application.Exit raises FormClosing again, which comes back here: run once only.
+            if (exitappcommand)
+                return;
+            exitappcommand = true;
             frmProjectExplorer.Dispose();
             frmPropertyWindow.Dispose();
             frmNewProject.Dispose();

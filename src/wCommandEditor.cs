@@ -113,6 +113,7 @@ namespace OPCSM_Main
             this.Controls.Add(this.txtBox);
             this.txtBox.TextChanged += new EventHandler<TextChangedEventArgs>(this.TxtBox_TextChanged);
             this.txtBox.MouseUp += new MouseEventHandler(this.TxtBox_MouseUp);
+            this.txtBox.KeyDown += new KeyEventHandler(this.fctb_KeyDown);
             UpdateCommandWindow();
             fillAutoCompleteMenu();
             objSelected = frmMain.ActiveDocument.Document.SelectedElement;
