@@ -72,6 +72,8 @@ namespace Selrerex.OPCStateMatic
                 {
                     document.MyParentDesigner = this;
                     document.AttachElements();
+                    if (document.Name != string.Empty)
+                        Text = document.Name;
                     UpdatePaperSize();
                 }
             }

@@ -13,7 +13,7 @@ namespace Selrerex.OPCStateMatic.Elements
     /// sets on it is public and kept in the document file; the rest lives only while the program
     /// runs. Its simulation and OPC sides are in the other parts of this class.
     /// </summary>
-    [XmlInclude(typeof(cNodeOSM)), XmlInclude(typeof(cArrowOSM))]
+    [XmlInclude(typeof(cNodeOSM)), XmlInclude(typeof(cArrowOSM)), TypeDescriptionProvider(typeof(cElementDescriptionProvider))]
     public partial class cObjBaseOSM
     {
         private MathParser parser = null;
