@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Selrerex.OPCStateMatic;
 
 namespace OPCSM_Main
 {
@@ -30,9 +31,17 @@ namespace OPCSM_Main
             };
         }
 
+        /// <summary>
+        /// Shows whether the project's OPC server is connected, and its name when it is.
+        /// </summary>
         public void ActiveServerConnectionIndicator(bool connected)
         {
-            lblState.Text = connected ? "Connected" : "Disconnected";
+            lblState.Text = "Disconnected";
+            if (connected)
+            {
+                cProjectOSM project = mainForm.Instance.MainProject;
+                lblState.Text = project == null ? "Connected" : "Connected to " + project.OPCServerConnection;
+            }
             lblState.BackColor = connected ? Color.LightGreen : Color.LightCoral;
         }
     }
