@@ -25,6 +25,12 @@ namespace FastColoredTextBoxNS
         /// </summary>
         private bool busy;
 
+        /// <summary>
+        /// Characters a TextStyle has coloured since the last ClearStyles. As in the real control,
+        /// the first TextStyle on a character wins, so a comment keeps its colour.
+        /// </summary>
+        private bool[] textStyled = new bool[0];
+
         public FastColoredTextBox()
         {
             Font = new Font(FontFamily.GenericMonospace, 10f);
@@ -135,6 +141,7 @@ namespace FastColoredTextBoxNS
         /// </summary>
         internal void ClearStyles()
         {
+            textStyled = new bool[box.Text.Length];
             if (box.TextLength == 0)
             {
                 return;
@@ -149,7 +156,8 @@ namespace FastColoredTextBoxNS
         }
 
         /// <summary>
-        /// Applies the style to every non-empty match of the pattern. No pattern, no colouring.
+        /// Applies the style to every non-empty match of the pattern, leaving out characters an
+        /// earlier TextStyle has coloured. No pattern, no colouring.
         /// </summary>
         internal void ApplyStyle(Style style, string pattern, RegexOptions options)
         {
@@ -158,12 +166,35 @@ namespace FastColoredTextBoxNS
                 return;
             }
 
-            List<KeyValuePair<int, int>> ranges = new List<KeyValuePair<int, int>>();
-            foreach (Match m in Regex.Matches(box.Text, pattern, options))
+            string text = box.Text;
+            bool isText = style is TextStyle;
+            if (textStyled.Length != text.Length)
             {
-                if (m.Length > 0)
+                textStyled = new bool[text.Length];
+            }
+
+            List<KeyValuePair<int, int>> ranges = new List<KeyValuePair<int, int>>();
+            foreach (Match m in Regex.Matches(text, pattern, options))
+            {
+                int i = m.Index;
+                int end = m.Index + m.Length;
+                while (i < end)
                 {
-                    ranges.Add(new KeyValuePair<int, int>(m.Index, m.Length));
+                    int start = i;
+                    while (i < end && !(isText && textStyled[i]))
+                    {
+                        textStyled[i] = textStyled[i] || isText;
+                        i++;
+                    }
+
+                    if (i > start)
+                    {
+                        ranges.Add(new KeyValuePair<int, int>(start, i - start));
+                    }
+                    else
+                    {
+                        i++;
+                    }
                 }
             }
 
