@@ -76,12 +76,11 @@ namespace Selrerex.OPCStateMatic.Elements
         public override void Draw(Graphics g, cDocumentOSM doc)
         {
             Rectangle r = Bounds;
-            StringFormat center = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
             using (Font font = new Font(FontFamily.GenericSansSerif, 8f))
             {
                 if (base.NodeType == ElementTypeOSM.text)
                 {
-                    g.DrawString(Name, font, Brushes.Black, r, center);
+                    DrawCentred(g, Name, font, Brushes.Black, Location.X, Location.Y);
                     if (Selected & !doc.PrinterMode)
                         g.DrawRectangle(Pens.Blue, r);
                     return;
@@ -127,17 +126,26 @@ namespace Selrerex.OPCStateMatic.Elements
                     g.FillEllipse(Brushes.Black, Location.X - 9, Location.Y - 9, 18, 18);
                     glyphBrush = Brushes.White;
                 }
-                g.DrawString(Glyph, font, glyphBrush, r, center);
+                DrawCentred(g, Glyph, font, glyphBrush, Location.X, Location.Y);
 
-                g.DrawString(Name, font, Brushes.Black, new RectangleF(r.X - 40, r.Bottom, r.Width + 80, 14), center);
+                DrawCentred(g, Name, font, Brushes.Black, Location.X, r.Bottom + 7);
                 if (MyVariable != string.Empty)
                 {
                     string label = "[" + MyVariable + "]";
                     if (doc.SimulationIsActive | Indicable)
                         label = "[" + MyVariable + " = " + (valueText == string.Empty ? "0" : valueText) + "]";
-                    g.DrawString(label, font, Brushes.DarkBlue, new RectangleF(r.X - 40, r.Y - 14, r.Width + 80, 14), center);
+                    DrawCentred(g, label, font, Brushes.DarkBlue, Location.X, r.Y - 7);
                 }
             }
+        }
+
+        /// <summary>
+        /// Draws text centred on a point (printer pages draw text at a point, not in a rectangle).
+        /// </summary>
+        private static void DrawCentred(Graphics g, string text, Font font, Brush brush, float x, float y)
+        {
+            SizeF size = g.MeasureString(text, font);
+            g.DrawString(text, font, brush, x - size.Width / 2, y - size.Height / 2);
         }
 
         /// <summary>
