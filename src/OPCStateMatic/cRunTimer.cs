@@ -87,6 +87,7 @@ namespace Selrerex.OPCStateMatic
         public void FirstNodesToBeginSimulation()
         {
             TimeRemaining = 0;
+            TimeInterval = Project.MasterTimerInterval;
             ended = false;
             clock.Reset();
             foreach (cDesignerOSM designer in Project.Container)
