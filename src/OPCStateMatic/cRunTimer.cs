@@ -22,6 +22,7 @@ namespace Selrerex.OPCStateMatic
         private Dictionary<cObjBaseOSM, bool> marksBefore = new Dictionary<cObjBaseOSM, bool>();
         private List<cMemory.tMemory> valuesBefore = new List<cMemory.tMemory>();
         private bool ended = false;
+        private double lastTick = 0;
 
         public cRunTimer()
         {
@@ -170,6 +171,7 @@ namespace Selrerex.OPCStateMatic
         {
             if (Project == null)
                 return;
+            lastTick = TimeRemaining;
             TimeRemaining = RealTimeMode ? clock.Elapsed.TotalMilliseconds : TimeRemaining + TimeInterval;
             foreach (cDesignerOSM designer in Project.Container)
             {
@@ -241,8 +243,9 @@ namespace Selrerex.OPCStateMatic
                         mem.Write(id, values[node.ArrayPosition++ % values.Length].Trim());
                     break;
                 case ElementTypeOSM.timer:
+                    // The token came at the tick before the first one the timer acts in.
                     if (firstTick)
-                        node.TimeTokenArrived = TimeRemaining;
+                        node.TimeTokenArrived = lastTick;
                     double elapsed = TimeRemaining - node.TimeTokenArrived;
                     mem.Write(id, (decimal)elapsed);
                     if (elapsed < node.TimeDelay)
