@@ -75,7 +75,8 @@ namespace OPCSM.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                 {
-                    seen += f.Text + ": " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)) + "\n";
+                    object message = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f);
+                    seen += f.Text + ": " + (message == null ? "" : message + " ") + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)) + "\n";
                     Button b = f.Controls.OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == answer);
                     if (b != null) b.PerformClick(); else f.Close();
                 }
