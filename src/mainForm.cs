@@ -1729,6 +1729,8 @@ namespace OPCSM_Main
         /// </summary>
         private void OPCReconnection()
         {
+            if (project == null)
+                return;
             frmInfo.Title = "OPC server connection";
             string info="";
             frmInfo.MessageText = @info.Insert(0, "Trying stablish connection with OPC server.");
@@ -2347,6 +2349,7 @@ namespace OPCSM_Main
                     project.Dispose();
                     project = null;
                     indexGroup = 0;
+                    ActiveDocument = null;
                 }
             }
             catch
