@@ -132,10 +132,7 @@ namespace OPCSM_Main
 			// Level 2 holds the document nodes. The project root is level 0 and the Documents
 			// group is level 1.
 			if (e.Node.Level == 2 & e.Node.Text != string.Empty & frmMain.MainProject.Container.Count != 0) {
-				string idGroup = GetGroupID(e.Node.Text);
-				// The container index comes from the digit in the document name, not from the
-				// node's position in the tree.
-				frmMain.ActiveDocument = frmMain.MainProject.Container[int.Parse(idGroup)];
+				frmMain.ActiveDocument = FindDocument(e.Node.Text);
 				frmMain.ActiveDocument.Show();
 				frmMain.checkMenuStatus();
 				UpdateProjectTree();  //Realtime Update
@@ -177,9 +174,7 @@ namespace OPCSM_Main
 					dialogResult = MessageBox.Show("The file will be removed from project. Are you agree?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 					if (dialogResult == DialogResult.Yes)
 					{
-						// An index past the end of the container falls back to document 0.
-						if (int.Parse(findGroupID) >= frmMain.MainProject.Container.Count) {findGroupID = "0";}
-						frmMain.ActiveDocument = frmMain.MainProject.Container[int.Parse(findGroupID)];
+						frmMain.ActiveDocument = FindDocument(currroot);
 						// The designer leaves the container before it is disposed.
 						frmMain.MainProject.Container.Remove(frmMain.ActiveDocument);
 						frmMain.ActiveDocument.Dispose();	//REMOVE Document
@@ -209,6 +204,15 @@ namespace OPCSM_Main
 		string s = input.Substring(index, input.Length - index).Trim();
 		string gid = s.Substring("group_".Length, 1);
 		return gid;
+	}
+
+	/// <summary>
+	/// The project's document whose name is the text after the first "/" of a document node.
+	/// </summary>
+	private cDesignerOSM FindDocument(string node_text)
+	{
+		string name = node_text.Substring(node_text.IndexOf("/") + 1).Trim();
+		return frmMain.MainProject.Container.Find(d => d.Document.Name == name);
 	}
 
 	private void treeProjectExplorer_AfterSelect(object sender, TreeViewEventArgs e)
