@@ -1733,8 +1733,6 @@ namespace OPCSM_Main
         /// </summary>
         private void OPCReconnection()
         {
-            if (project == null)
-                return;
             frmInfo.Title = "OPC server connection";
             string info="";
             frmInfo.MessageText = @info.Insert(0, "Trying stablish connection with OPC server.");

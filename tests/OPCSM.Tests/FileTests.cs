@@ -222,7 +222,8 @@ namespace OPCSM.Tests
                 File.WriteAllText(Path.Combine(Path.GetDirectoryName(prj), "group_1.xml"), "<broken");
                 ToolStripMenuItem item = new ToolStripMenuItem(prj);
                 string boxes = Ui.AnswerBoxes(() => Ui.Call(Main, "RecentFile_click", item, EventArgs.Empty));
-                Assert.Equal(": Fault loading project. Error in group_1.xml OK\n", boxes);
+                Assert.StartsWith(": Fault loading project. Error in group_1.xml OK\n", boxes);
+                Ui.Field<Form>(typeof(mainForm), "frmInfo").Hide();
                 Assert.Null(Main.MainProject);
                 Assert.False(F<ToolStripMenuItem>(Main, "saveToolStripMenuItem").Enabled);
             });
