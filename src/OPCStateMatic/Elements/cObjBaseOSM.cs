@@ -17,6 +17,7 @@ namespace Selrerex.OPCStateMatic.Elements
     public partial class cObjBaseOSM
     {
         private MathParser parser = null;
+        private bool marked = false;
 
         #region kept in the document file
 
@@ -45,8 +46,20 @@ namespace Selrerex.OPCStateMatic.Elements
         [Category("Element"), Description("Centre of the figure on the paper.")]
         public Point Location { get; set; }
 
+        /// <summary>
+        /// A marked node holds a token; the figure shows it at once.
+        /// </summary>
         [Category("Simulation"), Description("A marked node holds a token when the simulation starts.")]
-        public bool Marked { get; set; }
+        public bool Marked
+        {
+            get { return marked; }
+            set
+            {
+                marked = value;
+                if (ParentDocument != null)
+                    ParentDocument.Redraw();
+            }
+        }
 
         [Category("Script"), ReadOnly(true)]
         public string Command { get; set; } = string.Empty;
