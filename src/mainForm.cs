@@ -2629,7 +2629,7 @@ namespace OPCSM_Main
         private void showpropertymenu()
         {
             cfg.ActiveWindow = ActiveDocument;
-            cfg.isDocumentProperty = false;
+            cfg.isDocumentProperty = ActiveDocument.Document.SelectedElement == null & !cfg.isProjectProperty;
             if (ActiveDocument.Document.SelectedElement != null)
             {
                 if (ActiveDocument.Document.SelectedElement.NodeType != ElementTypeOSM.generic_arrow)
