@@ -126,7 +126,7 @@ namespace Selrerex.OPCStateMatic
             if (commandFromMenu)
             {
                 Point view = ToPaper(new Point(-paper.Left, -paper.Top));
-                p = new Point(view.X + 80 + (menuInsertions % 6) * 100, view.Y + 80 + (menuInsertions / 6 % 6) * 90);
+                p = new Point(view.X + 80 + (menuInsertions % 8) * 60, view.Y + 80 + (menuInsertions / 8 % 8) * 70);
                 menuInsertions++;
             }
             Document.CreateElement(type, Snap(p));
