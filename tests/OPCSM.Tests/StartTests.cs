@@ -20,6 +20,12 @@ namespace OPCSM.Tests
                 Assert.Same(main, Ui.Field<mainForm>(typeof(wCommandEditor), "frmMain"));
                 MenuStrip menu = Ui.Field<MenuStrip>(main, "menuStrip1");
                 Assert.Equal(7, menu.Items.Count);
+
+                Ui.Click(main, "tbAboutProgram_Click");
+                Aboutme about = Ui.Field<Aboutme>(typeof(mainForm), "frmAboutMe");
+                Assert.True(about.Visible);
+                Assert.Equal(main.Text, Ui.Field<Label>(about, "lblVersion").Text);
+                about.Hide();
             });
         }
     }
