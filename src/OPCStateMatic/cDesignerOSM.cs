@@ -30,6 +30,7 @@ namespace Selrerex.OPCStateMatic
         private cObjBaseOSM linkStart = null;
         private Point linkEnd;
         private int menuInsertions = 0;
+        private PointF viewCentre;
 
         public event cProcessEvents ExternalEvent;
 
@@ -144,15 +145,19 @@ namespace Selrerex.OPCStateMatic
         /// </summary>
         public void UpdatePositionWindow()
         {
+            float shownZoom = paper.Width / (float)Math.Max(1, Document.DocumentSize.Width);
+            if (shownZoom > 0)
+                viewCentre = new PointF((-paper.Left + ClientSize.Width / 2f) / shownZoom, (-paper.Top + ClientSize.Height / 2f) / shownZoom);
             paper.Size = new Size((int)(Document.DocumentSize.Width * Document.Zoom), (int)(Document.DocumentSize.Height * Document.Zoom));
         }
 
         /// <summary>
-        /// Scrolls so that the centre of the paper is in the middle of the window.
+        /// Scrolls so that the point of the paper that was in the middle of the window before the
+        /// zoom changed is there again.
         /// </summary>
         public void CenterWindow()
         {
-            AutoScrollPosition = new Point(Math.Max(0, (paper.Width - ClientSize.Width) / 2), Math.Max(0, (paper.Height - ClientSize.Height) / 2));
+            AutoScrollPosition = new Point((int)(viewCentre.X * Document.Zoom - ClientSize.Width / 2f), (int)(viewCentre.Y * Document.Zoom - ClientSize.Height / 2f));
         }
 
         public void UpdatePaperSize()
