@@ -1362,9 +1362,9 @@ namespace OPCSM_Main
                 menuNotationObject.Text = "Notation";
 
                 // Builds the Add objects submenus from the element types' menu names split on '_':
-                // text_group or text_group_sub. Group "fl" is flow control, "in" is interactive (sub "ac" for
-                // actuators, anything else for monitors), "opc" and "no" for notation. Other
-                // groups are skipped.
+                // text_group or text_group_sub. Group "fl" is flow control, "in" is interactive
+                // (sub "ac" for actuators, anything else for monitors), "opc" and "no" for
+                // notation. Other groups are skipped.
                 foreach (ElementTypeOSM t in Enum.GetValues(typeof(ElementTypeOSM)))
                 {
                     string[] temp = t.MenuName().Split('_');
