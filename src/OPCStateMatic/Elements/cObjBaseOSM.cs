@@ -18,6 +18,7 @@ namespace Selrerex.OPCStateMatic.Elements
     {
         private MathParser parser = null;
         private bool marked = false;
+        private string myVariable = string.Empty;
 
         #region kept in the document file
 
@@ -40,8 +41,21 @@ namespace Selrerex.OPCStateMatic.Elements
             set { NodeType = value; }
         }
 
-        [Category("Element"), ReadOnly(true), Description("Its variable in the project memory.")]
-        public string MyVariable { get; set; } = string.Empty;
+        /// <summary>
+        /// Its variable in the project memory; a name typed here joins the memory. Elements may
+        /// share a variable, e.g. an OPC Out node writing a step's variable.
+        /// </summary>
+        [Category("Element"), Description("Its variable in the project memory."), TypeConverter(typeof(cVariableConverter))]
+        public string MyVariable
+        {
+            get { return myVariable; }
+            set
+            {
+                myVariable = value ?? string.Empty;
+                if (MainProject != null && myVariable != string.Empty && !MainProject.Mem.Container.Exists(m => m.ID == myVariable))
+                    MainProject.Mem.Write(myVariable, "0");
+            }
+        }
 
         [Category("Element"), Description("Centre of the figure on the paper.")]
         public Point Location { get; set; }
@@ -177,6 +191,26 @@ namespace Selrerex.OPCStateMatic.Elements
 
         public virtual void Draw(Graphics g, cDocumentOSM doc)
         {
+        }
+    }
+
+    /// <summary>
+    /// The variables of the project memory, offered for an element's variable in the property grid.
+    /// </summary>
+    public class cVariableConverter : StringConverter
+    {
+        public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
+        {
+            return true;
+        }
+
+        public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
+        {
+            object instance = context == null ? null : context.Instance;
+            cObjBaseOSM element = (instance is object[] ? ((object[])instance).FirstOrDefault() : instance) as cObjBaseOSM;
+            if (element == null || element.MainProject == null)
+                return new StandardValuesCollection(new string[0]);
+            return new StandardValuesCollection(element.MainProject.Mem.Container.Select(m => m.ID).ToList());
         }
     }
 }
