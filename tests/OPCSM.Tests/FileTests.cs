@@ -245,7 +245,7 @@ namespace OPCSM.Tests
                 foreach (cObjBaseOSM o in new[] { a, b, named, label, arrow, named })
                     p.AssignMemoryToElement(o, false, false);
                 Assert.Equal(new[] { "X1", "X2", "X3", "Speed", "", "" }, new[] { used, a, b, named, label, arrow }.Select(o => o.MyVariable));
-                Assert.Equal(new[] { "X2", "X3", "Speed" }, p.Mem.Container.Select(m => m.ID));
+                Assert.Equal(new[] { "X1", "Speed", "X2", "X3" }, p.Mem.Container.Select(m => m.ID));
                 p.AssignMemoryToElement(named, false, true);
                 Assert.Equal("X4", named.MyVariable);
                 d.Dispose();
