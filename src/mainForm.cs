@@ -354,27 +354,27 @@ namespace OPCSM_Main
 
         /// <summary>
         /// Decides whether the property grid shows the document (no selection) or the selected
-        /// element. It does nothing while the property window is hidden. Requires a non-null
-        /// ActiveDocument.
+        /// element; the grid is refreshed only while the property window is shown. Requires a
+        /// non-null ActiveDocument.
         /// </summary>
         private void UpdateAfterFocusChange()
         {
             if (ActiveDocument.Document.SelectedElement == null)
             {
+                cfg.isDocumentProperty = true;
+                cfg.isProjectProperty = false;
                 if (frmPropertyWindow.Visible)
                 {
-                    cfg.isDocumentProperty = true;
-                    cfg.isProjectProperty = false;
                     frmPropertyWindow.UpdateGridProperties();
                 }
               
             }
             else
             {                 
+                cfg.isDocumentProperty = false;
+                cfg.isProjectProperty = false;
                 if (frmPropertyWindow.Visible)
                 {
-                    cfg.isDocumentProperty = false;
-                    cfg.isProjectProperty = false;
                     frmPropertyWindow.UpdateGridProperties();
                 }             
             }
