@@ -355,6 +355,7 @@ namespace OPCSM_Main
             this.undoToolStripMenuItem.Name = "undoToolStripMenuItem";
             this.undoToolStripMenuItem.Size = new System.Drawing.Size(122, 22);
             this.undoToolStripMenuItem.Text = "Undo";
+            this.undoToolStripMenuItem.Click += new System.EventHandler(this.tbUndo_Click);
             // 
             // toolStripMenuItem1
             // 

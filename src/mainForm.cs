@@ -225,6 +225,9 @@ namespace OPCSM_Main
             designer.Width = 800;
             designer.Height = 600;
             designer.Enabled = true;
+            // MdiParent is set before the window is shown: a document first shown as a top-level
+            // form keeps a stale copy of its paper under Mono.
+            designer.MdiParent = this;
             designer.Visible = true;
             designer.SnapToGrid = true;
             designer.Text = "group_" + indexGroup.ToString();
@@ -235,9 +238,6 @@ namespace OPCSM_Main
             // instead of asking for a path.
             designer.Document.IsSavedOnce = true;
             designer.Show();
-            // MdiParent is set after Show(); the window first appears as a top-level form and is
-            // then reparented into the MDI area.
-            designer.MdiParent = this;
             // indexGroup only ever goes up, so a document that is closed never gives its name
             // back. CloseProjectAction sets it back to 0.
             indexGroup++;
@@ -257,10 +257,10 @@ namespace OPCSM_Main
             designer.Width = 800;
             designer.Height = 600;
             designer.Enabled = true;
+            designer.MdiParent = this;
             designer.Visible = true;
             designer.SnapToGrid = true;
             designer.Show();
-            designer.MdiParent = this;
             // The counter still goes up so that later new documents do not take a group_N name an
             // imported document may already use.
             indexGroup++;
@@ -836,8 +836,8 @@ namespace OPCSM_Main
                         designer.Width = 800;
                         designer.Height = 600;
                         designer.Enabled = true;
-                        designer.Visible = true;
                         designer.MdiParent = this;
+                        designer.Visible = true;
                         designer.ExternalEvent += new Selrerex.OPCStateMatic.cProcessEvents(launch_event);
                         ActiveDocument = designer;
                         UpdateAfterFocusChange();
@@ -1017,9 +1017,7 @@ namespace OPCSM_Main
             else
             {
                 DialogResult dr = DialogResult.Cancel;
-                // The arguments are in the order text, then caption, so "Printer error" becomes
-                // the body and the longer sentence the title.
-                dr = MessageBox.Show("Printer error", "There isn't any configured printer.", MessageBoxButtons.OK, MessageBoxIcon.Error);                   
+                dr = MessageBox.Show("There isn't any configured printer.", "Printer error", MessageBoxButtons.OK, MessageBoxIcon.Error);                   
             }            
         }
 
@@ -2351,7 +2349,9 @@ namespace OPCSM_Main
                     project.Dispose();
                     project = null;
                     indexGroup = 0;
-                    ActiveDocument = null;
+                    // A single file opened outside the project stays open and may stay active.
+                    if (ActiveDocument != null && ActiveDocument.IsDisposed)
+                        ActiveDocument = null;
                 }
             }
             catch

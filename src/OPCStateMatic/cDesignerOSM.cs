@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using Selrerex.OPCStateMatic.Elements;
 
@@ -68,15 +69,15 @@ namespace Selrerex.OPCStateMatic
             get { return document; }
             set
             {
+                // LoadFromFile gives null for a file that is not a document.
+                if (value == null)
+                    throw new InvalidDataException("The file is not a readable document.");
                 document = value;
-                if (document != null)
-                {
-                    document.MyParentDesigner = this;
-                    document.AttachElements();
-                    if (document.Name != string.Empty)
-                        Text = document.Name;
-                    UpdatePaperSize();
-                }
+                document.MyParentDesigner = this;
+                document.AttachElements();
+                if (document.Name != string.Empty)
+                    Text = document.Name;
+                UpdatePaperSize();
             }
         }
 

@@ -26,6 +26,7 @@ namespace Selrerex.OPCStateMatic
         private static readonly XmlSerializer documentSerializer = new XmlSerializer(typeof(cDocumentOSM));
         private static readonly XmlSerializer elementsSerializer = new XmlSerializer(typeof(List<cObjBaseOSM>));
         private List<string> undoBuffer = new List<string>();
+        private Dictionary<int, cObjBaseOSM> lastWithIndex = new Dictionary<int, cObjBaseOSM>();
         private int undoPosition = -1;
 
         public cDocumentOSM()
@@ -176,7 +177,17 @@ namespace Selrerex.OPCStateMatic
         /// </summary>
         public void PrintDocument(Graphics g)
         {
+            // A printer page (not 96 dpi like a bitmap) places text in points but figures in
+            // hundredths of an inch; drawn in points scaled to hundredths, both land where the
+            // paper has them. The page keeps its unit and transform for the next page.
+            System.Drawing.Drawing2D.GraphicsState state = g.Save();
+            if (g.DpiX != 96)
+            {
+                g.PageUnit = GraphicsUnit.Point;
+                g.ScaleTransform(0.72f, 0.72f);
+            }
             Draw(g);
+            g.Restore(state);
         }
 
         #endregion
@@ -291,7 +302,20 @@ namespace Selrerex.OPCStateMatic
         {
             StringWriter sw = new StringWriter();
             elementsSerializer.Serialize(sw, elements);
-            return (List<cObjBaseOSM>)elementsSerializer.Deserialize(new StringReader(sw.ToString()));
+            List<cObjBaseOSM> copies = (List<cObjBaseOSM>)elementsSerializer.Deserialize(new StringReader(sw.ToString()));
+            for (int i = 0; i < copies.Count; i++)
+                KeepOPCLink(elements[i], copies[i]);
+            return copies;
+        }
+
+        /// <summary>
+        /// The OPC link is not in the XML: a copy takes it from the element it was made from.
+        /// </summary>
+        private static void KeepOPCLink(cObjBaseOSM from, cObjBaseOSM to)
+        {
+            to.OPCWrapper = from.OPCWrapper;
+            to.ConnectedToOPCServer = from.ConnectedToOPCServer;
+            to.Enable = from.Enable;
         }
 
         /// <summary>
@@ -348,6 +372,8 @@ namespace Selrerex.OPCStateMatic
         /// </summary>
         public void AddToUndoBuffer()
         {
+            foreach (cObjBaseOSM o in Container)
+                lastWithIndex[o.Index] = o;
             if (IsDueToUndoCommand)
                 return;
             StringWriter sw = new StringWriter();
@@ -374,6 +400,12 @@ namespace Selrerex.OPCStateMatic
         private void RestoreUndo(int position)
         {
             Container = (List<cObjBaseOSM>)elementsSerializer.Deserialize(new StringReader(undoBuffer[position]));
+            foreach (cObjBaseOSM o in Container)
+            {
+                if (lastWithIndex.ContainsKey(o.Index))
+                    KeepOPCLink(lastWithIndex[o.Index], o);
+                lastWithIndex[o.Index] = o;
+            }
             AttachElements();
             SelectElement(null, false);
             Redraw();

@@ -550,6 +550,9 @@ namespace FastColoredTextBoxNS
 
                     tb.Box.Focus();
                 }
+
+                // Activating the owner can raise it over the list; put the list back on top.
+                popup.BringToFront();
             }
         }
 

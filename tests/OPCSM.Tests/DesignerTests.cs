@@ -180,7 +180,8 @@ public class DesignerTests
         Add(T.timer);
         Key(Keys.Control | Keys.Z);
         Assert.Equal("state", Types());
-        Ui.Click(M, "tbUndo_Click");
+        Ui.Field<ToolStripMenuItem>(M, "undoToolStripMenuItem").PerformClick();
+        Assert.Empty(Doc.Container);
         Key(Keys.Control | Keys.Z);
         Assert.Empty(Doc.Container);
         for (int i = 0; i < 3; i++) Key(Keys.Control | Keys.Y);

@@ -230,6 +230,30 @@ namespace OPCSM.Tests
         }
 
         [Fact]
+        public void ImportAndSingleFileOpenDocumentsAndSayWhenAFileIsUnreadable()
+        {
+            InTemp(dir =>
+            {
+                string prj = NewProject(dir), bad = Path.Combine(dir, "bad.xml");
+                File.WriteAllText(bad, "this is not xml");
+                Func<string, string, string> open = (menu, file) => Ui.AnswerBoxes(() => Ui.Click(Main, menu), "Open", file);
+                foreach (string menu in new[] { "toolStripMenuItem10_Click", "singleFileToolStripMenuItem_Click" })
+                    Assert.StartsWith(": Error: Could not read file from disk. Original error:", open(menu, bad).Split('\n')[1]);
+                Assert.Equal(new[] { "group_0" }, Names());
+                Assert.Equal("", open("toolStripMenuItem10_Click", Path.Combine(Path.GetDirectoryName(prj), "group_0.xml")).Split('\n')[1]);
+                Assert.Equal(new[] { "group_0", "group_1" }, Names());
+
+                // A single file stays open and active when the project closes, and the project opens again.
+                open("singleFileToolStripMenuItem_Click", Path.Combine(Path.GetDirectoryName(prj), "group_0.xml"));
+                cDesignerOSM single = Main.ActiveDocument;
+                Ui.Click(Main, "toolStripMenuItem9_Click");
+                Assert.Equal("", open("projectToolStripMenuItem1_Click", prj).Split('\n')[1]);
+                Assert.Equal(new[] { "group_0" }, Names());
+                single.Dispose();
+            });
+        }
+
+        [Fact]
         public void AssignMemoryGivesOwnVariablesKeepsNamedOnesAndSkipsLabelsAndArrows()
         {
             Ui.Run(() =>

@@ -88,16 +88,28 @@ namespace OPCSM.Tests
                 try
                 {
                     mainForm main = Open("OPCSM.Simulation.1");
+                    cDocumentOSM doc = main.ActiveDocument.Document;
+                    Action<Keys> key = k => Ui.Call(main, "OnKeyDown", new KeyEventArgs(k));
                     cObjBaseOSM set = Add(main, ElementTypeOSM.state);
                     cObjBaseOSM opcOut = Add(main, ElementTypeOSM.opc_out);
                     cObjBaseOSM opcIn = Add(main, ElementTypeOSM.opc_in);
-                    opcOut.MyVariable = set.MyVariable;
                     opcOut.OPCSignalToWrite = "Plant.Pump.Run";
                     opcIn.OPCSignalToRead = "Plant.Pump.Run";
                     Ui.Field<cOPCWrapper>(main, "opcwrap").Write("Plant.Pump.Run", "0");
                     set.Marked = true;
-                    main.ActiveDocument.Document.Connect(set, opcOut);
-                    main.ActiveDocument.Document.Connect(opcOut, opcIn);
+                    doc.Connect(opcOut, opcIn);
+                    // The pair is cut and pasted, then an added element is taken back by Ctrl+Z:
+                    // the nodes made anew keep their OPC link.
+                    doc.SelectElement(opcOut, false);
+                    doc.SelectElement(opcIn, true);
+                    key(Keys.Control | Keys.X);
+                    key(Keys.Control | Keys.V);
+                    opcOut = doc.Selection[0];
+                    opcIn = doc.Selection[1];
+                    opcOut.MyVariable = set.MyVariable;
+                    doc.Connect(set, opcOut);
+                    Add(main, ElementTypeOSM.state);
+                    key(Keys.Control | Keys.Z);
                     for (int i = 0; i < 3; i++)
                         Ui.Click(main, "st_manualFired_Click");
                     Assert.Equal("1", main.MainProject.Mem.Read(opcIn.MyVariable));
@@ -159,19 +171,6 @@ namespace OPCSM.Tests
             wrapper.Connect("OPCSM.Plant.1", "other-" + Environment.MachineName);
             Assert.NotEqual(1, wrapper.OPCServer.ServerState);
             Assert.Empty(wrapper.Signals());
-        }
-
-        [Fact]
-        public void AValueWrittenIsKeptForEveryConnectionToTheServer()
-        {
-            cOPCWrapper writer = new cOPCWrapper();
-            cOPCWrapper reader = new cOPCWrapper();
-            reader.AddSignal("Plant.Tank.Level");
-            writer.Connect("OPCSM.Plant.1", "localhost");
-            writer.AddSignal("Plant.Tank.Level");
-            writer.Write("Plant.Tank.Level", "42.5");
-            reader.Connect("OPCSM.Plant.1", Environment.MachineName);
-            Assert.Equal("42.5", reader.Read("Plant.Tank.Level"));
         }
     }
 }

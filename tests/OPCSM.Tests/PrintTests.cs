@@ -49,7 +49,7 @@ namespace OPCSM.Tests
             SimulationTests.InProject(100, () =>
             {
                 string boxes = Ui.AnswerBoxes(() => Ui.Click(mainForm.Instance, "printToolStripMenuItem_Click"));
-                Assert.Contains("There isn't any configured printer.", boxes);
+                Assert.StartsWith("Printer error: There isn't any configured printer.", boxes);
             });
         }
     }

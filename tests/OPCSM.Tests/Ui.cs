@@ -65,9 +65,10 @@ namespace OPCSM.Tests
 
         /// <summary>
         /// Runs action while a modal box may show, answering each box with a click on the button
-        /// named answer; returns the text of the boxes.
+        /// named answer, after typing file as the file name of a file dialog; returns the text of
+        /// the boxes.
         /// </summary>
-        public static string AnswerBoxes(Action action, string answer = "OK")
+        public static string AnswerBoxes(Action action, string answer = "OK", string file = null)
         {
             string seen = string.Empty;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -77,6 +78,8 @@ namespace OPCSM.Tests
                 {
                     object message = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f);
                     seen += f.Text + ": " + (message == null ? "" : message + " ") + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)) + "\n";
+                    ComboBox fileName = f.Controls.OfType<ComboBox>().LastOrDefault(c => c.GetType() == typeof(ComboBox));
+                    if (file != null && fileName != null) fileName.Text = file;
                     Button b = f.Controls.OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == answer);
                     if (b != null) b.PerformClick(); else f.Close();
                 }
