@@ -854,7 +854,7 @@ namespace OPCSM_Main
 
         /// <summary>
         /// Save As for one document. The new file name is taken from the dialog but the folder is
-        /// always project.Path. The old file is deleted only after the new one has been written.
+        /// always project.Path, which a project with no folder yet takes from the dialog. The old file is deleted only after the new one has been written.
         /// </summary>
         private bool SaveDialog(cDesignerOSM designTemp)
         {            
@@ -884,6 +884,8 @@ namespace OPCSM_Main
                     // deleted afterwards.
                     string oldfile = designTemp.Document.DocumentPath + "\\" + designTemp.Document.DocumentFile;
 
+                    if (project.Path == String.Empty)
+                        project.Path = Path.GetDirectoryName(SFD.FileName);
                     designTemp.Document.DocumentPath = project.Path;
                     designTemp.Document.DocumentFile = Path.GetFileName(SFD.FileName);
                     

@@ -74,7 +74,7 @@ namespace OPCSM_Main
             if (button != MouseButtons.Right)
                 return;
 
-            popupmenu.Show(this, e.Location);
+            popupmenu.Show(txtBox, e.Location);
         }
 
         /// <summary>
@@ -154,7 +154,7 @@ namespace OPCSM_Main
                     commands.Text = key;
                     commands.ImageIndex = 1; ;
                     commands.ToolTipText = "Command help: " + key + "(...)";
-                    if (!items.Contains(commands))
+                    if (!items.Exists(i => i.Text == key))
                         items.Add(commands);
                 }
 
@@ -164,7 +164,7 @@ namespace OPCSM_Main
                     commands.Text = key;
                     commands.ImageIndex = 1; ;
                     commands.ToolTipText = "Command help: " + key + "(...)";
-                    if (!items.Contains(commands))
+                    if (!items.Exists(i => i.Text == key))
                         items.Add(commands);
                 }
 
@@ -202,11 +202,16 @@ namespace OPCSM_Main
 
             foreach (cMemory.tMemory m in mem.Container)
             {
+                // Whole names only: X1 is not used or declared by X10.
+                string word = @"(?<!\w)" + Regex.Escape(m.ID) + @"(?!\w)";
+                bool used = Regex.IsMatch(_expression, word);
+                bool declared = Array.IndexOf(_variable.Split(','), m.ID) >= 0;
+
                 // Si no existe hay que informar del error, hay que añadirla a la definicion.
-                if (_expression.Contains(m.ID) & !_variable.Contains(m.ID))
+                if (used & !declared)
                 {
                     txtErrorInfo.Text = "Error: This variable has not been declarated. Please add it to DEFINE section.";
-                    int known_position = txtBox.Text.IndexOf(m.ID);
+                    int known_position = Regex.Match(txtBox.Text, word).Index;
                     txtBox.SelectionStart = known_position;
                     txtBox.SelectionLength = m.ID.Length;
                     txtBox.SelectionColor = Color.DarkRed;
@@ -214,10 +219,10 @@ namespace OPCSM_Main
                 }
 
                 // Si hay mas variables en el DEFINE que están sin utilizar, hay que informar del error.
-                if (!_expression.Contains(m.ID) & _variable.Contains(m.ID))
+                if (!used & declared)
                 {
                     txtErrorInfo.Text = "Error: This variable is never used. Remove this or use it.";
-                    int known_position = txtBox.Text.IndexOf(m.ID);
+                    int known_position = Regex.Match(txtBox.Text, word).Index;
                     txtBox.SelectionStart = known_position;
                     txtBox.SelectionLength = m.ID.Length;
                     txtBox.SelectionColor = Color.DarkRed;
@@ -271,9 +276,10 @@ namespace OPCSM_Main
                     if (token.ToUpper() == "TRUE")
                         token = "1";
 
-                    // This conversion is outside the try below, so a memory value that is not
-                    // numeric throws to the caller instead of returning false.
-                    decimal val = Convert.ToDecimal(token);
+                    // A memory value that is not numeric fails the check.
+                    decimal val;
+                    if (!decimal.TryParse(token, out val))
+                        return false;
                     // An existing entry is replaced so the parser always sees the latest memory
                     // value.
                     if (mp.LocalVariables.ContainsKey(variables[i]))
@@ -334,7 +340,7 @@ namespace OPCSM_Main
         /// <summary>
         /// A user close succeeds only when the code verifies: the script is then stored and the
         /// form hidden, not disposed. Otherwise the form stays open showing the error. Other close
-        /// reasons go through the base handling.
+        /// reasons let the form close.
         /// </summary>
         private void wCommandEditor_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -351,10 +357,6 @@ namespace OPCSM_Main
                     e.Cancel = true;
                 }
             }
-            else
-            {
-                base.OnFormClosing(e);
-            }
         }
 
         #endregion
@@ -366,7 +368,7 @@ namespace OPCSM_Main
         /// </summary>
         private void TxtBox_TextChanged(Object sender, TextChangedEventArgs e)
         {
-            e.ChangedRange.ClearStyle(BlackStyle);
+            e.ChangedRange.ClearStyle(GreenStyle, BlueStyle, RedStyle, BlackStyle);
             e.ChangedRange.SetStyle(GreenStyle, @"//.*$", RegexOptions.Multiline);
             e.ChangedRange.SetStyle(BlueStyle, regexStringCommands ?? "");
             e.ChangedRange.SetStyle(RedStyle, @"(\&|\||<|>|=|\$|\+|-|\*|\^|\/|\%|\:)");
@@ -428,7 +430,7 @@ namespace OPCSM_Main
             // Leaves room for the 24-pixel menu strip at the top.
             txtBox.Top = 25;
             txtBox.Width = this.Width - 10;
-            txtBox.Height = this.Height - 10;
+            txtBox.Height = this.ClientSize.Height - txtBox.Top - statusStrip1.Height;
         }
 
         private void wCommandEditor_Resize(object sender, EventArgs e)
@@ -526,7 +528,7 @@ namespace OPCSM_Main
         {
             cObjBaseOSM ob = objSelected;
             string fixCode = StripComments(txtBox.Text);
-            string _const = GetConstants(ob, txtBox.Text);
+            string _const = GetConstants(ob, fixCode);
             string _variable = GetVariablesDefine(fixCode);
             string _expression = GetExpression(fixCode);
 

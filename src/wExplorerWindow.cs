@@ -107,8 +107,6 @@ namespace OPCSM_Main
 			e.Cancel = true;
 			this.Hide();			
 		}
-		else
-			base.OnFormClosing(e);		
 	}
 
 	//  +++ EVENT HANDLER UPDATE +++
@@ -162,7 +160,7 @@ namespace OPCSM_Main
 	{
 		try
 		{
-			if (treeProjectExplorer.SelectedNode.Text != string.Empty & frmMain.MainProject.Container.Count != 0) {
+			if (treeProjectExplorer.SelectedNode != null && treeProjectExplorer.SelectedNode.Text != string.Empty & frmMain.MainProject.Container.Count != 0) {
 				string currroot = treeProjectExplorer.SelectedNode.Text;				
 				string findGroupID = GetGroupID(currroot);
 				

@@ -92,10 +92,6 @@ namespace OPCSM_Main
                 e.Cancel = true;
                 this.Hide();
             }
-            else
-            {
-                base.OnFormClosing(e);
-            }
         }
 
         /// <summary>
@@ -106,6 +102,7 @@ namespace OPCSM_Main
         {
             FolderBrowserDialog folder = new FolderBrowserDialog();
             DialogResult result = folder.ShowDialog();
+            folder.Dispose();
 
             if (result != DialogResult.OK)
                 return;

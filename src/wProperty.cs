@@ -58,10 +58,6 @@ namespace OPCSM_Main
                 e.Cancel = true;
                 this.Hide();
             }
-            else
-            {
-                base.OnFormClosing(e);
-            }
 
 
         }
@@ -85,6 +81,8 @@ namespace OPCSM_Main
 		public void LoadNodesInComboBox()
 		{
 			this.cmbListElements.Items.Clear();
+			if (frmMain.ActiveDocument == null)
+				return;
 
 			// Every item in Container is cast to cNodeOSM, so a non-node entry would throw here;
 			// nodes of type NONE are left out of the list.
@@ -94,7 +92,7 @@ namespace OPCSM_Main
                 {
                     // Each entry ends with the element's Index between angle brackets; the
                     // selection handler parses the number back out of that text, so the format
-                    // must keep " <Index>" as the only angle-bracketed part.
+                    // must keep " <Index>" at its end.
                     cmbListElements.Items.Add(node.Name + " [" + node.MyVariable + "] - " + ((cNodeOSM)node).NodeType + " <" + node.Index + ">");
                 }
             }
@@ -114,7 +112,7 @@ namespace OPCSM_Main
 
             // Document properties take precedence over project properties, which take precedence
             // over the selected element.
-            if (p.isDocumentProperty)
+            if (p.isDocumentProperty && ActiveDocument != null)
             {
                 this.lblWindow.Text = ActiveDocument.Document.Name;
                 this.lblObject.Text = "Document";
@@ -337,10 +335,9 @@ namespace OPCSM_Main
                 return;
             }
 
-            // The lazy group takes the text inside the first "<...>" pair, e.g. "Start [X1] - STEP
-            // <12>" gives "12". If a name contains '<', the wrong part would be matched and
-            // Convert.ToInt32 would throw.
-            string objectName = Regex.Match((string)cmbListElements.SelectedItem, "\\<(.*?)\\>").Groups[1].Value;
+            // The group takes the number in the "<...>" pair that ends the entry, e.g. "Start [X1] -
+            // STEP <12>" gives "12", even when a name holds '<'.
+            string objectName = Regex.Match((string)cmbListElements.SelectedItem, "\\<(\\d+)\\>$").Groups[1].Value;
             int ID = Convert.ToInt32(objectName);
             // Find returns null when no node has this Index, for example after the document
             // changed since the list was filled; that case is ignored below.

@@ -335,7 +335,7 @@ namespace FastColoredTextBoxNS
         /// <summary>
         /// Sets the range back to the default colour and font, whatever the style.
         /// </summary>
-        public void ClearStyle(Style style)
+        public void ClearStyle(params Style[] styles)
         {
             tb.ClearStyles();
         }

@@ -111,10 +111,13 @@ namespace OPCSM.Tests
         [InlineData("function{X1 > 2}", "Error: This variable has not been declarated. Please add it to DEFINE section.")]
         [InlineData("define{X1} function{3 > 2}", "Error: This variable is never used. Remove this or use it.")]
         [InlineData("define{X1} function{X1 +}", "Error: Expression code is not correct.")]
+        [InlineData("define{X1,X10} function{X10 > 2}", "Error: This variable is never used. Remove this or use it.")]
+        [InlineData("define{X10} function{X10 > 2}", "Error: Expression code is not correct.")]
         public void SendStoresOnlyCodeThatVerifies(string code, string status)
         {
             WithProject((m, el, dir) =>
             {
+                m.MainProject.Mem.Write("X10", "high");
                 Open(m, "scriptEditorToolStripMenuItem_Click");
                 Send(code);
                 Assert.Equal(status, Status);
@@ -150,11 +153,12 @@ namespace OPCSM.Tests
             WithProject((m, el, dir) =>
             {
                 Open(m, "scriptEditorToolStripMenuItem_Click");
-                Box.Text = "define{X1} function{X1 +}";
+                Box.Text = "// const{1}\nconst{2} define{X1} function{X1 +}";
                 Ui.Click(Editor, "closeToolStripMenuItem_Click");
                 Assert.False(Editor.Visible);
-                Assert.Equal("define{X1} function{X1 +}", el.Command);
+                Assert.Equal(Box.Text, el.Command);
                 Assert.Equal("X1+", el.MathExpression);
+                Assert.Equal("2", el.MathConstants);
             });
         }
 

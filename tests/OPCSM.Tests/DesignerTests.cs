@@ -288,8 +288,26 @@ public class DesignerTests
             Doc.DocumentSize = new Size(800, 500);
             Ui.Call(w, "gridElementProperties_PropertyValueChanged", null, null);
             Assert.Equal(new Size(800, 500), Paper.Size);
+            Doc.SelectElement(null, false);
+            Key(Keys.F4);
+            Ui.Call(M, "CloseProjectAction");
+            Ui.Call(w, "OnGotFocus", EventArgs.Empty);
+            Assert.Empty(Ui.Field<ComboBox>(w, "cmbListElements").Items);
         }
         finally { w.Hide(); }
+    });
+
+    [Fact]
+    public void ToolWindowsLetACloseThatIsNotTheUsersGoThrough() => Fresh(() =>
+    {
+        Key(Keys.F4);
+        foreach (string name in new[] { "frmPropertyWindow", "frmCommandLine", "frmProjectExplorer", "frmNewProject" })
+        {
+            FormClosingEventArgs e = new FormClosingEventArgs(CloseReason.WindowsShutDown, false);
+            Ui.Call(Ui.Field<Form>(typeof(mainForm), name), "OnFormClosing", e);
+            Assert.False(e.Cancel);
+        }
+        Ui.Field<Form>(typeof(mainForm), "frmPropertyWindow").Hide();
     });
 
     [Fact]

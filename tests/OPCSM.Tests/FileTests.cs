@@ -146,6 +146,8 @@ namespace OPCSM.Tests
                 Func<string, string> remove = name => { tree.SelectedNode = node(name); return Ui.AnswerBoxes(() => Ui.Click(Explorer, "toolStripButton_Remove_Click"), "Yes"); };
                 Assert.Contains("removed from project", remove("group_1"));
                 remove("group_4");
+                tree.SelectedNode = null;
+                Ui.Click(Explorer, "toolStripButton_Remove_Click");
                 Assert.Equal(new[] { "group_0", "group_2", "group_3" }, Names());
 
                 cDesignerOSM g3 = Main.MainProject.Container.Single(d => d.Document.Name == "group_3");
@@ -188,6 +190,16 @@ namespace OPCSM.Tests
 
                 Ui.Call(Main, "BackupFile", Main.ActiveDocument);
                 Assert.Equal(3, count("group_1.xml.backup"));
+
+                // A new project with no folder yet saves its document where the dialog points.
+                Ui.Call(Main, "CloseProjectAction");
+                Ui.Click(Main, "toolStripMenuItem8_Click");
+                F<Form>(typeof(mainForm), "frmNewProject").Hide();
+                Ui.Click(Main, "newToolStripMenuItem_Click");
+                string chosen = Path.Combine(dir, "chosen", "mine.xml");
+                Directory.CreateDirectory(Path.GetDirectoryName(chosen));
+                Ui.AnswerBoxes(() => Ui.Click(Main, "saveToolStripMenuItem_Click"), "Save", chosen);
+                Assert.True(File.Exists(chosen));
             });
         }
 
