@@ -193,14 +193,15 @@ namespace OPCSM_Main
 	
 	/// <summary>
 	/// Returns the single character after "group_" in the text that follows the first "/". For
-	/// example, "X [ f ] / group_3" gives "3". Only one character is read, so "group_12" gives "1".
+	/// example, "X [ f ] / group_3" gives "3". Only one character is read, so "group_12" gives "1"; a
+	/// name of six characters or fewer, such as "Main", gives "".
 	/// </summary>
 	private string GetGroupID(string node_text)
 	{
 		string input = node_text;
 		int index = input.IndexOf("/") + 1;
 		string s = input.Substring(index, input.Length - index).Trim();
-		string gid = s.Substring("group_".Length, 1);
+		string gid = s.Length > "group_".Length ? s.Substring("group_".Length, 1) : "";
 		return gid;
 	}
 

@@ -145,7 +145,9 @@ namespace OPCSM.Tests
                 Func<string, TreeNode> node = name => tree.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text.EndsWith("/ " + name));
                 Func<string, string> remove = name => { tree.SelectedNode = node(name); return Ui.AnswerBoxes(() => Ui.Click(Explorer, "toolStripButton_Remove_Click"), "Yes"); };
                 Assert.Contains("removed from project", remove("group_1"));
-                remove("group_4");
+                Main.MainProject.Container.Single(d => d.Document.Name == "group_4").Document.Name = "Main";
+                Explorer.UpdateProjectTree();
+                remove("Main");
                 tree.SelectedNode = null;
                 Ui.Click(Explorer, "toolStripButton_Remove_Click");
                 Assert.Equal(new[] { "group_0", "group_2", "group_3" }, Names());
