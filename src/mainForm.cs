@@ -854,7 +854,8 @@ namespace OPCSM_Main
 
         /// <summary>
         /// Save As for one document. The new file name is taken from the dialog but the folder is
-        /// always project.Path, which a project with no folder yet takes from the dialog. The old file is deleted only after the new one has been written.
+        /// always project.Path, which a project with no folder yet takes from the dialog. The old
+        /// file is deleted only after the new one has been written.
         /// </summary>
         private bool SaveDialog(cDesignerOSM designTemp)
         {            

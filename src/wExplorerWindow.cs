@@ -193,8 +193,8 @@ namespace OPCSM_Main
 	
 	/// <summary>
 	/// Returns the single character after "group_" in the text that follows the first "/". For
-	/// example, "X [ f ] / group_3" gives "3". Only one character is read, so "group_12" gives "1"; a
-	/// name of six characters or fewer, such as "Main", gives "".
+	/// example, "X [ f ] / group_3" gives "3". Only one character is read, so "group_12" gives "1".
+	/// A name of six characters or fewer, such as "Main", gives "".
 	/// </summary>
 	private string GetGroupID(string node_text)
 	{
