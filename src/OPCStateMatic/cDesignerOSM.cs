@@ -83,7 +83,7 @@ namespace Selrerex.OPCStateMatic
 
         public bool SnapToGrid { get; set; }
 
-        public new bool IsActive { get; set; }
+        public bool IsActive { get; set; }
 
         /// <summary>
         /// Size of the paper in hundredths of an inch: the document's size.

@@ -130,7 +130,7 @@ public class DesignerTests
         Drag(MouseButtons.Left, 140, 80, 153, 86);
         Assert.Equal(new[] { new Point(90, 90), new Point(150, 90), new Point(210, 90) }, new[] { a.Location, b.Location, c.Location });
         Click(500, 500);
-        Assert.Equal(0, Doc.Selection.Count);
+        Assert.Empty(Doc.Selection);
     });
 
     [Fact]
