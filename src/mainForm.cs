@@ -37,7 +37,7 @@ namespace OPCSM_Main
             
             // The title combines the configured program name with the assembly product version;
             // the About window builds the same string, so keep both in step.
-            this.Text = cfg.nameOfProgram + " " + this.ProductVersion.ToString();
+            this.Text = cfg.nameOfProgram + " " + this.ProductVersion;
             this.KeyPreview = true;
 
         }
@@ -391,24 +391,14 @@ namespace OPCSM_Main
         /// </summary>
         public cDesignerOSM WhatWindowIsActive()
         {
-            cDesignerOSM actived = null;
             foreach (cDesignerOSM designer in project.Container)
             {
                 if (designer.IsActive == true)
                 {
-                    actived = designer;
                     return designer;
                 }
             }
-
-            if (actived != null)
-            {
-                return actived;
-            }
-            else
-            {
-                return null;
-            }
+            return null;
         }
 
         #region "MRU implementation"
@@ -515,9 +505,7 @@ namespace OPCSM_Main
         /// </summary>
         protected override void OnKeyDown(KeyEventArgs e)
         {
-            // The new designer created here is thrown away at once; only ActiveDocument is used.
-            cDesignerOSM doc = new cDesignerOSM();
-            doc = ActiveDocument;
+            cDesignerOSM doc = ActiveDocument;
             if (doc != null)
             {            
                 switch (e.KeyData)
@@ -626,8 +614,7 @@ namespace OPCSM_Main
         /// </summary>
         protected override void OnKeyUp(KeyEventArgs e)
         {
-            cDesignerOSM doc = new cDesignerOSM();
-            doc = ActiveDocument;
+            cDesignerOSM doc = ActiveDocument;
             if (doc != null)
             { 
                 if (e.KeyCode == Keys.ShiftKey)
@@ -805,9 +792,6 @@ namespace OPCSM_Main
         /// </summary>
         public void LoadDialog(bool import)
         {
-            
-            cDesignerOSM doc = new cDesignerOSM();
-            doc = ActiveDocument;
             OpenFileDialog OFD = new OpenFileDialog();
 
             OFD.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments);
@@ -1019,8 +1003,7 @@ namespace OPCSM_Main
             }
             else
             {
-                DialogResult dr = DialogResult.Cancel;
-                dr = MessageBox.Show("There isn't any configured printer.", "Printer error", MessageBoxButtons.OK, MessageBoxIcon.Error);                   
+                MessageBox.Show("There isn't any configured printer.", "Printer error", MessageBoxButtons.OK, MessageBoxIcon.Error);                   
             }            
         }
 
@@ -1263,8 +1246,7 @@ namespace OPCSM_Main
             popupmenuDOC.Dispose();
             popupmenuGROUP.Dispose();
             popupmenuNODE.Dispose();
-            cDesignerOSM doc = new cDesignerOSM();
-            doc = ActiveDocument;
+            cDesignerOSM doc = ActiveDocument;
             bool simulationenabled = false;
             if (doc != null)
             {
@@ -1451,10 +1433,7 @@ namespace OPCSM_Main
             bool result = m.Text.Contains("Hand");
             if (result == true)
             {
-                if (result == true)
-                {
-                    ActiveDocument.Document.ControlKeyPressedLock = true;
-                }
+                ActiveDocument.Document.ControlKeyPressedLock = true;
             }else
             {
                 ActiveDocument.Document.ControlKeyPressedLock = false;
@@ -1599,8 +1578,7 @@ namespace OPCSM_Main
        
         private void delete_function()
         {
-            cDesignerOSM doc = new cDesignerOSM();
-            doc = ActiveDocument;
+            cDesignerOSM doc = ActiveDocument;
             doc.Document.Delete();
         }
         
@@ -1609,9 +1587,6 @@ namespace OPCSM_Main
         /// </summary>
         private void showpopupmenu(commandType type)
         {
-            cDesignerOSM doc = new cDesignerOSM();
-            doc = ActiveDocument;
-
             Point d = new Point(System.Windows.Forms.Cursor.Position.X - this.Left, System.Windows.Forms.Cursor.Position.Y - this.Top);
             switch (type)
             {
@@ -1660,8 +1635,7 @@ namespace OPCSM_Main
         
         private void paste_function()
         {
-            cDesignerOSM doc = new cDesignerOSM();
-            doc = ActiveDocument;
+            cDesignerOSM doc = ActiveDocument;
             doc.Document.PasteFromMem(clipboard, false);
             doc.Document.AddToUndoBuffer();
         }
@@ -1673,8 +1647,7 @@ namespace OPCSM_Main
        
         private void cut_function()
         {
-            cDesignerOSM doc = new cDesignerOSM();
-            doc = ActiveDocument;
+            cDesignerOSM doc = ActiveDocument;
             clipboard = doc.Document.CopyToMem();
             doc.Document.Delete();
             doc.Redraw();
@@ -1687,8 +1660,7 @@ namespace OPCSM_Main
 
         private void copy_function()
         {
-            cDesignerOSM doc = new cDesignerOSM();
-            doc = ActiveDocument;
+            cDesignerOSM doc = ActiveDocument;
             clipboard = doc.Document.CopyToMem();
         }
         
@@ -1735,8 +1707,7 @@ namespace OPCSM_Main
         private void OPCReconnection()
         {
             frmInfo.Title = "OPC server connection";
-            string info="";
-            frmInfo.MessageText = @info.Insert(0, "Trying stablish connection with OPC server.");
+            frmInfo.MessageText = "Trying stablish connection with OPC server.";
             frmInfo.Show();
             opcwrap.Connect(project.OPCServerConnection, project.OPCServerConnectionIP);
             foreach (cDesignerOSM doc in MainProject.Container)
@@ -1757,14 +1728,12 @@ namespace OPCSM_Main
             // An empty server name is treated as a failed connection.
             if (opcwrap.OPCServer.ServerName != "")
             {
-                string text="";
-                frmInfo.MessageText = @text.Insert(0,"Connection stablished.");
+                frmInfo.MessageText = "Connection stablished.";
                 frmOPCManager.ActiveServerConnectionIndicator(true);
             }
             else
             {
-                string text = "";
-                frmInfo.MessageText = @text.Insert(0, "Connection failed.");
+                frmInfo.MessageText = "Connection failed.";
                 frmOPCManager.ActiveServerConnectionIndicator(false);
             }
             frmInfo.Hide();
@@ -1979,7 +1948,7 @@ namespace OPCSM_Main
                 simulator.RealTimeMode = false;
                 opcwrap.MemShared = project.Mem;
                 statusInformation.Text = statusInformationMessage[2];
-                simulator.TimeInterval = ((double)MainProject.MasterTimerInterval);
+                simulator.TimeInterval = MainProject.MasterTimerInterval;
                 simulator.Execute();
                 st_StartSimulation.Enabled = false;
                 st_PauseSimulation.Enabled = true;
@@ -2003,7 +1972,7 @@ namespace OPCSM_Main
                 simulator.RealTimeMode = true;
                 opcwrap.MemShared = project.Mem;
                 statusInformation.Text = statusInformationMessage[3];
-                simulator.TimeInterval = ((double)MainProject.MasterTimerInterval);
+                simulator.TimeInterval = MainProject.MasterTimerInterval;
                 simulator.Execute();
                 st_StartSimulation.Enabled = false;
                 st_PauseSimulation.Enabled = true;
@@ -2105,7 +2074,7 @@ namespace OPCSM_Main
                     if (lasterror == false)
                     {
                         doc.Document.SimulationIsActive = true;
-                        simulator.TimeInterval = ((double)project.MasterTimerInterval);
+                        simulator.TimeInterval = project.MasterTimerInterval;
                         simulator.Execute();
                                                                                             
                     }
@@ -2734,7 +2703,7 @@ namespace OPCSM_Main
             simulator.RealTimeMode = false;
             opcwrap.MemShared = project.Mem;
             statusInformation.Text = statusInformationMessage[2];
-            simulator.ExecuteStep(); ;
+            simulator.ExecuteStep();
 
             // TimeRemaining is read as milliseconds and shown as hh:mm:ss.fff.
             TimeSpan time = TimeSpan.FromMilliseconds(simulator.TimeRemaining);
@@ -2864,10 +2833,10 @@ namespace OPCSM_Main
         private void zoomUp()
         {
             float zoom = ActiveDocument.Document.Zoom;
-            zoom += (float)0.2;
+            zoom += 0.2f;
             if (zoom > 4)
             {
-                zoom = (float)4.0;
+                zoom = 4.0f;
             }
             ActiveDocument.Document.Zoom = zoom;
             ActiveDocument.UpdatePositionWindow();
@@ -2881,10 +2850,10 @@ namespace OPCSM_Main
         private void zoomDown()
         {
             float zoom = ActiveDocument.Document.Zoom;
-            zoom -= (float)0.2;
-            if (zoom <= (float)0.2)
+            zoom -= 0.2f;
+            if (zoom <= 0.2f)
             {
-                zoom = (float)0.2;
+                zoom = 0.2f;
             }
             ActiveDocument.Document.Zoom = zoom;
             ActiveDocument.UpdatePositionWindow();
@@ -3083,7 +3052,7 @@ namespace OPCSM_Main
 
         private void tbAboutProgram_Click(object sender, EventArgs e)
         {
-            frmAboutMe.version = cfg.nameOfProgram + " " + this.ProductVersion.ToString();
+            frmAboutMe.version = cfg.nameOfProgram + " " + this.ProductVersion;
             frmAboutMe.Show();
         }
 
