@@ -45,7 +45,7 @@ namespace OPCSM_Main
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OPCSM_Main.mainForm));
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.tbFileMenu = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem8 = new System.Windows.Forms.ToolStripMenuItem();
+            this.newProjectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.newToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.openToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.projectToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
@@ -76,10 +76,10 @@ namespace OPCSM_Main
             this.toolStripTextBox1 = new System.Windows.Forms.ToolStripTextBox();
             this.tbProjectMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.addDocumentToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem10 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem7 = new System.Windows.Forms.ToolStripMenuItem();
+            this.importDocumentToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.closeDocumentToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
-            this.toolStripMenuItem9 = new System.Windows.Forms.ToolStripMenuItem();
+            this.closeProjectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator12 = new System.Windows.Forms.ToolStripSeparator();
             this.propertiesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.tbSimulatorMenu = new System.Windows.Forms.ToolStripMenuItem();
@@ -104,7 +104,7 @@ namespace OPCSM_Main
             this.toolStripSeparator7 = new System.Windows.Forms.ToolStripSeparator();
             this.tbAboutProgram = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
-            this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
+            this.tbAddDocument = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
             this.tbPrint = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator14 = new System.Windows.Forms.ToolStripSeparator();
@@ -184,7 +184,7 @@ namespace OPCSM_Main
             // tbFileMenu
             // 
             this.tbFileMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripMenuItem8,
+            this.newProjectToolStripMenuItem,
             this.newToolStripMenuItem,
             this.openToolStripMenuItem,
             this.toolStripSeparator3,
@@ -203,12 +203,12 @@ namespace OPCSM_Main
             this.tbFileMenu.Text = "File";
             this.tbFileMenu.Click += new System.EventHandler(this.tbFileMenu_Click);
             // 
-            // toolStripMenuItem8
+            // newProjectToolStripMenuItem
             // 
-            this.toolStripMenuItem8.Name = "toolStripMenuItem8";
-            this.toolStripMenuItem8.Size = new System.Drawing.Size(142, 22);
-            this.toolStripMenuItem8.Text = "New project";
-            this.toolStripMenuItem8.Click += new System.EventHandler(this.toolStripMenuItem8_Click);
+            this.newProjectToolStripMenuItem.Name = "newProjectToolStripMenuItem";
+            this.newProjectToolStripMenuItem.Size = new System.Drawing.Size(142, 22);
+            this.newProjectToolStripMenuItem.Text = "New project";
+            this.newProjectToolStripMenuItem.Click += new System.EventHandler(this.newProjectToolStripMenuItem_Click);
             // 
             // newToolStripMenuItem
             // 
@@ -430,10 +430,10 @@ namespace OPCSM_Main
             // 
             this.tbProjectMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.addDocumentToolStripMenuItem,
-            this.toolStripMenuItem10,
-            this.toolStripMenuItem7,
+            this.importDocumentToolStripMenuItem,
+            this.closeDocumentToolStripMenuItem,
             this.toolStripSeparator5,
-            this.toolStripMenuItem9,
+            this.closeProjectToolStripMenuItem,
             this.toolStripSeparator12,
             this.propertiesToolStripMenuItem});
             this.tbProjectMenu.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
@@ -448,32 +448,32 @@ namespace OPCSM_Main
             this.addDocumentToolStripMenuItem.Text = "Add document";
             this.addDocumentToolStripMenuItem.Click += new System.EventHandler(this.addDocumentToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem10
+            // importDocumentToolStripMenuItem
             // 
-            this.toolStripMenuItem10.Name = "toolStripMenuItem10";
-            this.toolStripMenuItem10.Size = new System.Drawing.Size(177, 22);
-            this.toolStripMenuItem10.Text = "Import document...";
-            this.toolStripMenuItem10.ToolTipText = "Import document to project";
-            this.toolStripMenuItem10.Click += new System.EventHandler(this.toolStripMenuItem10_Click);
+            this.importDocumentToolStripMenuItem.Name = "importDocumentToolStripMenuItem";
+            this.importDocumentToolStripMenuItem.Size = new System.Drawing.Size(177, 22);
+            this.importDocumentToolStripMenuItem.Text = "Import document...";
+            this.importDocumentToolStripMenuItem.ToolTipText = "Import document to project";
+            this.importDocumentToolStripMenuItem.Click += new System.EventHandler(this.importDocumentToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem7
+            // closeDocumentToolStripMenuItem
             // 
-            this.toolStripMenuItem7.Name = "toolStripMenuItem7";
-            this.toolStripMenuItem7.Size = new System.Drawing.Size(177, 22);
-            this.toolStripMenuItem7.Text = "Close document";
-            this.toolStripMenuItem7.Click += new System.EventHandler(this.toolStripMenuItem7_Click);
+            this.closeDocumentToolStripMenuItem.Name = "closeDocumentToolStripMenuItem";
+            this.closeDocumentToolStripMenuItem.Size = new System.Drawing.Size(177, 22);
+            this.closeDocumentToolStripMenuItem.Text = "Close document";
+            this.closeDocumentToolStripMenuItem.Click += new System.EventHandler(this.closeDocumentToolStripMenuItem_Click);
             // 
             // toolStripSeparator5
             // 
             this.toolStripSeparator5.Name = "toolStripSeparator5";
             this.toolStripSeparator5.Size = new System.Drawing.Size(174, 6);
             // 
-            // toolStripMenuItem9
+            // closeProjectToolStripMenuItem
             // 
-            this.toolStripMenuItem9.Name = "toolStripMenuItem9";
-            this.toolStripMenuItem9.Size = new System.Drawing.Size(177, 22);
-            this.toolStripMenuItem9.Text = "Close project";
-            this.toolStripMenuItem9.Click += new System.EventHandler(this.toolStripMenuItem9_Click);
+            this.closeProjectToolStripMenuItem.Name = "closeProjectToolStripMenuItem";
+            this.closeProjectToolStripMenuItem.Size = new System.Drawing.Size(177, 22);
+            this.closeProjectToolStripMenuItem.Text = "Close project";
+            this.closeProjectToolStripMenuItem.Click += new System.EventHandler(this.closeProjectToolStripMenuItem_Click);
             // 
             // toolStripSeparator12
             // 
@@ -661,7 +661,7 @@ namespace OPCSM_Main
             this.toolStrip1.GripMargin = new System.Windows.Forms.Padding(8);
             this.toolStrip1.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripButton1,
+            this.tbAddDocument,
             this.toolStripSeparator4,
             this.tbPrint,
             this.toolStripSeparator14,
@@ -689,15 +689,15 @@ namespace OPCSM_Main
             this.toolStrip1.TabIndex = 10;
             this.toolStrip1.Text = "toolStrip1";
             // 
-            // toolStripButton1
+            // tbAddDocument
             // 
-            this.toolStripButton1.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButton1.Image")));
-            this.toolStripButton1.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.toolStripButton1.Name = "toolStripButton1";
-            this.toolStripButton1.Size = new System.Drawing.Size(48, 37);
-            this.toolStripButton1.Text = "Add";
-            this.toolStripButton1.ToolTipText = "Add new document to project";
-            this.toolStripButton1.Click += new System.EventHandler(this.toolStripButton1_Click_1);
+            this.tbAddDocument.Image = ((System.Drawing.Image)(resources.GetObject("tbAddDocument.Image")));
+            this.tbAddDocument.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tbAddDocument.Name = "tbAddDocument";
+            this.tbAddDocument.Size = new System.Drawing.Size(48, 37);
+            this.tbAddDocument.Text = "Add";
+            this.tbAddDocument.ToolTipText = "Add new document to project";
+            this.tbAddDocument.Click += new System.EventHandler(this.tbAddDocument_Click);
             // 
             // toolStripSeparator4
             // 
@@ -1168,7 +1168,7 @@ namespace OPCSM_Main
             this.Name = "mainForm";
             this.Text = "...";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.mainForm_FormClosing);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.mainForm_Load);
             this.MdiChildActivate += new System.EventHandler(this.mainForm_MdiChildActivate);
             this.Resize += new System.EventHandler(this.mainForm_Resize);
             this.menuStrip1.ResumeLayout(false);
@@ -1222,7 +1222,7 @@ namespace OPCSM_Main
         private System.Windows.Forms.ToolStripMenuItem projectToolStripMenuItem1;
         private System.Windows.Forms.ToolStripMenuItem singleFileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem generateIncidenceMatrixToolStripMenuItem;
-        private System.Windows.Forms.ToolStripButton toolStripButton1;
+        private System.Windows.Forms.ToolStripButton tbAddDocument;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
         private System.Windows.Forms.ToolStripButton tbPrint;
         private System.Windows.Forms.ToolStripMenuItem addDocumentToolStripMenuItem;
@@ -1247,7 +1247,7 @@ namespace OPCSM_Main
         private System.Windows.Forms.ToolStripMenuItem tbStartOnRealTime;
         private System.Windows.Forms.ToolStripStatusLabel subStatusInformation;
         private System.Windows.Forms.ToolStripMenuItem projectExplorerWindowToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem8;
+        private System.Windows.Forms.ToolStripMenuItem newProjectToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator17;
         private System.Windows.Forms.ToolStripButton st_manualFired;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator18;
@@ -1290,9 +1290,9 @@ namespace OPCSM_Main
         private System.Windows.Forms.ToolStripMenuItem saveFileAsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem endToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem graphicsToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem10;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem7;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem9;
+        private System.Windows.Forms.ToolStripMenuItem importDocumentToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem closeDocumentToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem closeProjectToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator12;
         private System.Windows.Forms.ToolStripTextBox toolStripTextBox1;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator8;

@@ -108,7 +108,7 @@ namespace OPCSM_Main
         cMemory memOPCVar = new cMemory();
         cOPCWrapper opcwrap = new cOPCWrapper();        
         /// <summary>
-        /// Fixed table of status bar texts filled in Form1_Load. Indices 0 to 11 are used; the
+        /// Fixed table of status bar texts filled in mainForm_Load. Indices 0 to 11 are used; the
         /// remaining slots of the 20 stay null.
         /// </summary>
         string[] statusInformationMessage = new String[20];
@@ -116,7 +116,7 @@ namespace OPCSM_Main
         #endregion
 
         #region events
-        private void Form1_Load(object sender, EventArgs e)
+        private void mainForm_Load(object sender, EventArgs e)
         {
             /* Size of paper to select when initialize mainform*/
             pageSizeSelected = "A3";
@@ -620,7 +620,7 @@ namespace OPCSM_Main
                 if (e.KeyCode == Keys.ShiftKey)
                 {
                     doc.Document.ShiftKeyPressed = false;
-                    doc.Document.MultiSelectionShihtKeyActive = false;
+                    doc.Document.MultiSelectionShiftKeyActive = false;
                 }
                 if (e.KeyCode == Keys.ControlKey)
                 {
@@ -649,7 +649,7 @@ namespace OPCSM_Main
         {
             
         }
-        private void toolStripButton1_Click_1(object sender, EventArgs e)
+        private void tbAddDocument_Click(object sender, EventArgs e)
         {
             AddDocumentToProject();
         }
@@ -1161,13 +1161,13 @@ namespace OPCSM_Main
                     printAllToolStripMenuItem.Enabled = true;
                     printToolStripMenuItem.Enabled = true;
                     pageSetupToolStripMenuItem.Enabled = true;
-                    toolStripMenuItem7.Enabled = true;
+                    closeDocumentToolStripMenuItem.Enabled = true;
                     // Import stays disabled until the project holds at least one document.
                     if (project.Container.Count != 0)
                     {
-                        toolStripMenuItem10.Enabled = true;
+                        importDocumentToolStripMenuItem.Enabled = true;
                     }
-                    toolStripButton1.Enabled = true;
+                    tbAddDocument.Enabled = true;
                     toolStripZoomUp.Enabled = true;
                     toolStripZoomDown.Enabled = true;
                     toolStripHandTool.Enabled = true;
@@ -1203,9 +1203,9 @@ namespace OPCSM_Main
                     printAllToolStripMenuItem.Enabled = false;
                     printToolStripMenuItem.Enabled = false;
                     pageSetupToolStripMenuItem.Enabled = false;
-                    toolStripMenuItem7.Enabled = false;
-                    toolStripMenuItem10.Enabled = false;
-                    toolStripButton1.Enabled = false;
+                    closeDocumentToolStripMenuItem.Enabled = false;
+                    importDocumentToolStripMenuItem.Enabled = false;
+                    tbAddDocument.Enabled = false;
                     toolStripZoomUp.Enabled = false;
                     toolStripZoomDown.Enabled = false;
                     toolStripHandTool.Enabled = false;
@@ -1224,12 +1224,12 @@ namespace OPCSM_Main
                 if (project != null)
                 {
                     newToolStripMenuItem.Enabled = true;
-                    toolStripMenuItem9.Enabled = true;
+                    closeProjectToolStripMenuItem.Enabled = true;
                 }
                 else
                 {
                     newToolStripMenuItem.Enabled = false;
-                    toolStripMenuItem9.Enabled = false;
+                    closeProjectToolStripMenuItem.Enabled = false;
                 }
             }
             
@@ -2224,7 +2224,7 @@ namespace OPCSM_Main
             AddElement(ElementTypeOSM.state, true);
         }
        
-        private void toolStripMenuItem8_Click(object sender, EventArgs e)
+        private void newProjectToolStripMenuItem_Click(object sender, EventArgs e)
         {
             CreateNewProject();
         }
@@ -3028,12 +3028,12 @@ namespace OPCSM_Main
             lastobjectinserted = ElementTypeOSM.graphic;
         }
 
-        private void toolStripMenuItem10_Click(object sender, EventArgs e)
+        private void importDocumentToolStripMenuItem_Click(object sender, EventArgs e)
         {
             LoadDialog(true);
         }
 
-        private void toolStripMenuItem7_Click(object sender, EventArgs e)
+        private void closeDocumentToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
             {
@@ -3044,7 +3044,7 @@ namespace OPCSM_Main
             }
         }
 
-        private void toolStripMenuItem9_Click(object sender, EventArgs e)
+        private void closeProjectToolStripMenuItem_Click(object sender, EventArgs e)
         {
             CloseProjectAction();
             checkMenuStatus();

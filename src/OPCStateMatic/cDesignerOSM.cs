@@ -202,7 +202,7 @@ namespace Selrerex.OPCStateMatic
         {
             get
             {
-                return Document.MultiSelectionShihtKeyActive | Document.MultiSelectionCtrlKeyActive
+                return Document.MultiSelectionShiftKeyActive | Document.MultiSelectionCtrlKeyActive
                     | (Control.ModifierKeys & (Keys.Shift | Keys.Control)) != 0;
             }
         }
@@ -335,7 +335,7 @@ namespace Selrerex.OPCStateMatic
             if (e.KeyCode == Keys.ShiftKey)
             {
                 Document.ShiftKeyPressed = true;
-                Document.MultiSelectionShihtKeyActive = true;
+                Document.MultiSelectionShiftKeyActive = true;
             }
             if (e.KeyCode == Keys.ControlKey)
             {

@@ -73,7 +73,7 @@ namespace Selrerex.OPCStateMatic
         [XmlIgnore, Browsable(false)] public bool ControlKeyPressedLock { get; set; }
         [XmlIgnore, Browsable(false)] public bool ControlKeyPressed { get; set; }
         [XmlIgnore, Browsable(false)] public bool ShiftKeyPressed { get; set; }
-        [XmlIgnore, Browsable(false)] public bool MultiSelectionShihtKeyActive { get; set; }
+        [XmlIgnore, Browsable(false)] public bool MultiSelectionShiftKeyActive { get; set; }
         [XmlIgnore, Browsable(false)] public bool MultiSelectionCtrlKeyActive { get; set; }
         [XmlIgnore, Browsable(false)] public bool IsDueToUndoCommand { get; set; }
 

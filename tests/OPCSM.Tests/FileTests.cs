@@ -36,7 +36,7 @@ namespace OPCSM.Tests
         // File > New project, answered as the user would; returns the .prj path.
         static string NewProject(string dir)
         {
-            Ui.Click(Main, "toolStripMenuItem8_Click");
+            Ui.Click(Main, "newProjectToolStripMenuItem_Click");
             wNewProjectWindow dlg = F<wNewProjectWindow>(typeof(mainForm), "frmNewProject");
             F<TextBox>(dlg, "txtPathProject").Text = dir;
             F<TextBox>(dlg, "txtTitleProject").Text = "Plant";
@@ -84,7 +84,7 @@ namespace OPCSM.Tests
                 Func<List<cObjBaseOSM>> all = () => Main.MainProject.Container.SelectMany(d => d.Document.Container).ToList();
                 string[] saved = all().Select(o => o.NodeType + o.MyVariable).ToArray();
                 Ui.Click(Main, "saveAllToolStripMenuItem_Click");
-                Ui.Click(Main, "toolStripMenuItem9_Click");
+                Ui.Click(Main, "closeProjectToolStripMenuItem_Click");
                 Assert.Null(Main.MainProject);
 
                 Action check = () =>
@@ -135,7 +135,7 @@ namespace OPCSM.Tests
                 NewProject(dir);
                 Explorer.Show();
                 Ui.Click(Main, "newToolStripMenuItem_Click");
-                Ui.Click(Main, "toolStripButton1_Click_1");
+                Ui.Click(Main, "tbAddDocument_Click");
                 Ui.Click(Main, "addDocumentToolStripMenuItem_Click");
                 Ui.Click(Explorer, "toolStripButton_Add_Click");
                 Assert.Equal(new[] { "group_0", "group_1", "group_2", "group_3", "group_4" }, Names());
@@ -154,14 +154,14 @@ namespace OPCSM.Tests
 
                 cDesignerOSM g3 = Main.MainProject.Container.Single(d => d.Document.Name == "group_3");
                 Main.ActiveDocument = g3;
-                Ui.Click(Main, "toolStripMenuItem7_Click");
+                Ui.Click(Main, "closeDocumentToolStripMenuItem_Click");
                 Assert.False(g3.Visible);
                 Ui.Call(Explorer, "treeProjectExplorer_NodeMouseDoubleClick", null, new TreeNodeMouseClickEventArgs(node("group_3"), MouseButtons.Left, 2, 0, 0));
                 Assert.True(g3.Visible);
                 Assert.Same(g3, Main.ActiveDocument);
 
                 List<cDesignerOSM> docs = Main.MainProject.Container.ToList();
-                Ui.Click(Main, "toolStripMenuItem9_Click");
+                Ui.Click(Main, "closeProjectToolStripMenuItem_Click");
                 Assert.Null(Main.MainProject);
                 Assert.All(docs, d => Assert.True(d.IsDisposed));
                 Assert.Null(Main.ActiveDocument);
@@ -195,7 +195,7 @@ namespace OPCSM.Tests
 
                 // A new project with no folder yet saves its document where the dialog points.
                 Ui.Call(Main, "CloseProjectAction");
-                Ui.Click(Main, "toolStripMenuItem8_Click");
+                Ui.Click(Main, "newProjectToolStripMenuItem_Click");
                 F<Form>(typeof(mainForm), "frmNewProject").Hide();
                 Ui.Click(Main, "newToolStripMenuItem_Click");
                 string chosen = Path.Combine(dir, "chosen", "mine.xml");
@@ -251,16 +251,16 @@ namespace OPCSM.Tests
                 string prj = NewProject(dir), bad = Path.Combine(dir, "bad.xml");
                 File.WriteAllText(bad, "this is not xml");
                 Func<string, string, string> open = (menu, file) => Ui.AnswerBoxes(() => Ui.Click(Main, menu), "Open", file);
-                foreach (string menu in new[] { "toolStripMenuItem10_Click", "singleFileToolStripMenuItem_Click" })
+                foreach (string menu in new[] { "importDocumentToolStripMenuItem_Click", "singleFileToolStripMenuItem_Click" })
                     Assert.StartsWith(": Error: Could not read file from disk. Original error:", open(menu, bad).Split('\n')[1]);
                 Assert.Equal(new[] { "group_0" }, Names());
-                Assert.Equal("", open("toolStripMenuItem10_Click", Path.Combine(Path.GetDirectoryName(prj), "group_0.xml")).Split('\n')[1]);
+                Assert.Equal("", open("importDocumentToolStripMenuItem_Click", Path.Combine(Path.GetDirectoryName(prj), "group_0.xml")).Split('\n')[1]);
                 Assert.Equal(new[] { "group_0", "group_1" }, Names());
 
                 // A single file stays open and active when the project closes, and the project opens again.
                 open("singleFileToolStripMenuItem_Click", Path.Combine(Path.GetDirectoryName(prj), "group_0.xml"));
                 cDesignerOSM single = Main.ActiveDocument;
-                Ui.Click(Main, "toolStripMenuItem9_Click");
+                Ui.Click(Main, "closeProjectToolStripMenuItem_Click");
                 Assert.Equal("", open("projectToolStripMenuItem1_Click", prj).Split('\n')[1]);
                 Assert.Equal(new[] { "group_0" }, Names());
                 single.Dispose();
