@@ -27,7 +27,7 @@ namespace OPCSM_Main
         /// this form is created.
         /// </summary>
         private static mainForm frmMain = mainForm.Instance;
-        public static wExplorerWindow Instance { get; set; }
+        public static wCommandEditor Instance { get; set; }
 
         // AUTOCOMPLETION ZONE
         #region autocompletion
@@ -41,7 +41,7 @@ namespace OPCSM_Main
         private AutocompleteMenu txtBoxAutoComplete;
         private FileSystemWatcher fileSystemWatcher1;
         private MenuStrip menuStrip1;
-        private ToolStripMenuItem toolsToolStripMenuItem;
+        private ToolStripMenuItem sendToolStripMenuItem;
         private StatusStrip statusStrip1;
         private ToolStripStatusLabel txtErrorInfo;
         private ToolStripMenuItem closeToolStripMenuItem;
@@ -69,9 +69,7 @@ namespace OPCSM_Main
         /// </summary>
         private void TxtBox_MouseUp(object sender, MouseEventArgs e)
         {
-            var button = e.Button;
-
-            if (button != MouseButtons.Right)
+            if (e.Button != MouseButtons.Right)
                 return;
 
             popupmenu.Show(txtBox, e.Location);
@@ -93,7 +91,7 @@ namespace OPCSM_Main
             this.txtBoxAutoComplete.AllowTabKey = true;
         }
 
-        private void fctb_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+        private void TxtBox_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             if (e.KeyData == (Keys.Control | Keys.K))
             {
@@ -113,7 +111,7 @@ namespace OPCSM_Main
             this.Controls.Add(this.txtBox);
             this.txtBox.TextChanged += new EventHandler<TextChangedEventArgs>(this.TxtBox_TextChanged);
             this.txtBox.MouseUp += new MouseEventHandler(this.TxtBox_MouseUp);
-            this.txtBox.KeyDown += new KeyEventHandler(this.fctb_KeyDown);
+            this.txtBox.KeyDown += new KeyEventHandler(this.TxtBox_KeyDown);
             UpdateCommandWindow();
             fillAutoCompleteMenu();
             objSelected = frmMain.ActiveDocument.Document.SelectedElement;
@@ -152,7 +150,7 @@ namespace OPCSM_Main
                 {
                     AutocompleteItem commands = new AutocompleteItem();
                     commands.Text = key;
-                    commands.ImageIndex = 1; ;
+                    commands.ImageIndex = 1;
                     commands.ToolTipText = "Command help: " + key + "(...)";
                     if (!items.Exists(i => i.Text == key))
                         items.Add(commands);
@@ -162,7 +160,7 @@ namespace OPCSM_Main
                 {
                     AutocompleteItem commands = new AutocompleteItem();
                     commands.Text = key;
-                    commands.ImageIndex = 1; ;
+                    commands.ImageIndex = 1;
                     commands.ToolTipText = "Command help: " + key + "(...)";
                     if (!items.Exists(i => i.Text == key))
                         items.Add(commands);
@@ -170,13 +168,13 @@ namespace OPCSM_Main
 
                 AutocompleteItem cDefine = new AutocompleteItem();
                 cDefine.Text = defineCommand;
-                cDefine.ImageIndex = 1; ;
+                cDefine.ImageIndex = 1;
                 cDefine.ToolTipText = "Command help: " + cDefine.Text + "{v1,v2,...}";
                 items.Add(cDefine);
 
                 AutocompleteItem cExpression = new AutocompleteItem();
                 cExpression.Text = functionCommand;
-                cExpression.ImageIndex = 1; ;
+                cExpression.ImageIndex = 1;
                 cExpression.ToolTipText = "Command help: " + cExpression.Text + "{v1,v2,...}";
                 items.Add(cExpression);
             }
@@ -256,9 +254,8 @@ namespace OPCSM_Main
         private bool EvaluateCode(string mathvariable, string mathexpression)
         {
             bool result = true;
-            MathParser mp = new MathParser(true, true, true);
+            MathParser mp = objSelected.Parser;
             string token = string.Empty;
-            mp = objSelected.Parser;
 
             if (mp is MathParser)
             {
@@ -296,7 +293,7 @@ namespace OPCSM_Main
                 try
                 {
                     // The result is discarded. Only whether Parse throws matters here.
-                    decimal testCode = mp.Parse(mathexpression);
+                    mp.Parse(mathexpression);
                 }
                 catch (Exception excp)
                 {
@@ -453,7 +450,7 @@ namespace OPCSM_Main
         /// <summary>
         /// Stores the script only after it verifies. The form stays open.
         /// </summary>
-        private void toolsToolStripMenuItem_Click(object sender, EventArgs e)
+        private void sendToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (VerifyCode())
             {
@@ -583,7 +580,7 @@ namespace OPCSM_Main
         {
             this.fileSystemWatcher1 = new System.IO.FileSystemWatcher();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
-            this.toolsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.sendToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.closeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.txtErrorInfo = new System.Windows.Forms.ToolStripStatusLabel();
@@ -601,7 +598,7 @@ namespace OPCSM_Main
             // 
             this.menuStrip1.ImageScalingSize = new System.Drawing.Size(20, 20);
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolsToolStripMenuItem,
+            this.sendToolStripMenuItem,
             this.closeToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
@@ -609,12 +606,12 @@ namespace OPCSM_Main
             this.menuStrip1.TabIndex = 0;
             this.menuStrip1.Text = "menuStrip1";
             // 
-            // toolsToolStripMenuItem
+            // sendToolStripMenuItem
             // 
-            this.toolsToolStripMenuItem.Name = "toolsToolStripMenuItem";
-            this.toolsToolStripMenuItem.Size = new System.Drawing.Size(45, 20);
-            this.toolsToolStripMenuItem.Text = "Send";
-            this.toolsToolStripMenuItem.Click += new System.EventHandler(this.toolsToolStripMenuItem_Click);
+            this.sendToolStripMenuItem.Name = "sendToolStripMenuItem";
+            this.sendToolStripMenuItem.Size = new System.Drawing.Size(45, 20);
+            this.sendToolStripMenuItem.Text = "Send";
+            this.sendToolStripMenuItem.Click += new System.EventHandler(this.sendToolStripMenuItem_Click);
             // 
             // closeToolStripMenuItem
             // 

@@ -32,10 +32,10 @@ namespace OPCSM_Main
 		ImageList img = new ImageList();
 		// The insertion order fixes the image indices CreateProjectTree uses: 3 for the project
 		// root, 2 for the Documents group and 1 for each document.
-		img.Images.Add((Bitmap)GetImageFromResource("checkmark_icon_16")); 
-		img.Images.Add((Bitmap)GetImageFromResource("doc_empty_icon_16"));
-		img.Images.Add((Bitmap)GetImageFromResource("folder_open_icon_16"));
-		img.Images.Add((Bitmap)GetImageFromResource("app_window_16"));
+		img.Images.Add(GetImageFromResource("checkmark_icon_16")); 
+		img.Images.Add(GetImageFromResource("doc_empty_icon_16"));
+		img.Images.Add(GetImageFromResource("folder_open_icon_16"));
+		img.Images.Add(GetImageFromResource("app_window_16"));
 		treeProjectExplorer.ImageList = img;
 
 		//Load Project Dependencies
@@ -52,22 +52,19 @@ namespace OPCSM_Main
 		treeProjectExplorer.Nodes.Clear();
 		if (frmMain.MainProject != null)
 		{
-			TreeNode rootNode;
-          	rootNode = new TreeNode("Project - " + frmMain.MainProject.Name);
+			TreeNode rootNode = new TreeNode("Project - " + frmMain.MainProject.Name);
 			rootNode.SelectedImageIndex = rootNode.ImageIndex = 3;
 
-			TreeNode documentNode;
-           	documentNode = new TreeNode("Documents [" + frmMain.MainProject.Container.Count + "]");
+			TreeNode documentNode = new TreeNode("Documents [" + frmMain.MainProject.Container.Count + "]");
 			documentNode.SelectedImageIndex = documentNode.ImageIndex = 2;
 
 			rootNode.Nodes.Add(documentNode);
 
 			foreach (cDesignerOSM designer in frmMain.MainProject.Container)
 			{	
-				TreeNode childNode;
 				// GetGroupID reads this text back, so the part after the "/" must stay the
 				// document name, e.g. "Main [ a.xml ] / group_3".
-				childNode = new TreeNode(designer.Document.Text + " [ " + designer.Document.DocumentFile + " ] / " + designer.Document.Name);
+				TreeNode childNode = new TreeNode(designer.Document.Text + " [ " + designer.Document.DocumentFile + " ] / " + designer.Document.Name);
 				childNode.SelectedImageIndex = childNode.ImageIndex = 1;
 				
 				// Visible designers are drawn in black and hidden ones in gray.
@@ -168,8 +165,7 @@ namespace OPCSM_Main
 				if (findGroupID != "" || !currroot.Contains("Project - ") || !currroot.Contains("Documents ["))
 				{
 					//Remove Documents Dependencies
-					DialogResult dialogResult = DialogResult.None;
-					dialogResult = MessageBox.Show("The file will be removed from project. Are you agree?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+					DialogResult dialogResult = MessageBox.Show("The file will be removed from project. Are you agree?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 					if (dialogResult == DialogResult.Yes)
 					{
 						frmMain.ActiveDocument = FindDocument(currroot);
@@ -198,9 +194,8 @@ namespace OPCSM_Main
 	/// </summary>
 	private string GetGroupID(string node_text)
 	{
-		string input = node_text;
-		int index = input.IndexOf("/") + 1;
-		string s = input.Substring(index, input.Length - index).Trim();
+		int index = node_text.IndexOf("/") + 1;
+		string s = node_text.Substring(index, node_text.Length - index).Trim();
 		string gid = s.Length > "group_".Length ? s.Substring("group_".Length, 1) : "";
 		return gid;
 	}

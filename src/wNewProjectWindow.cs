@@ -16,7 +16,7 @@ namespace OPCSM_Main
     public class wNewProjectWindow : Form
     {
         private static mainForm frmMain = mainForm.Instance;
-        public static wExplorerWindow Instance { get; set; }
+        public static wNewProjectWindow Instance { get; set; }
         private Button btnOk;
         private Label label1;
         private TextBox txtTitleProject;

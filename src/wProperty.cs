@@ -33,10 +33,6 @@ namespace OPCSM_Main
 
 		private void Property_window_Load(object sender, EventArgs e)
 		{
-			int sav1 = this.Size.Height;
-
-			var movept = gridElementProperties.Location.Y + gridElementProperties.Size.Height;
-
             UpdateWindowSize();
             UpdateGridProperties();
             LoadNodesInComboBox();
@@ -138,7 +134,7 @@ namespace OPCSM_Main
                     {
                         if (((cNodeOSM)ActiveDocument.Document.SelectedElement).NodeType != cNodeOSM.NODE_TYPE.NONE)
                         {
-                            this.lblObject.Text = ((cObjBaseOSM)ActiveDocument.Document.SelectedElement).Name;
+                            this.lblObject.Text = ActiveDocument.Document.SelectedElement.Name;
 
                             // With more than one element selected, the grid edits them all
                             // together and shows only the properties they share.
@@ -164,8 +160,6 @@ namespace OPCSM_Main
 
         public void UpdateGridPropertiesOfList(cObjBaseOSM elementSelected)
         {
-            var p = frmMain.GlobalVariables;
-
             ActiveDocument = elementSelected.ParentDocument;
 
             if (ActiveDocument != null)

@@ -51,7 +51,7 @@ namespace OPCSM.Tests
         private static void Send(string code)
         {
             Box.Text = code;
-            Ui.Click(Editor, "toolsToolStripMenuItem_Click");
+            Ui.Click(Editor, "sendToolStripMenuItem_Click");
         }
 
         private static void Open(mainForm m, string how)
@@ -96,7 +96,7 @@ namespace OPCSM.Tests
             {
                 Open(m, "scriptEditorToolStripMenuItem_Click");
                 KeyEventArgs k = new KeyEventArgs(Keys.Control | Keys.K);
-                Ui.Call(Editor, "fctb_KeyDown", Box, k);
+                Ui.Call(Editor, "TxtBox_KeyDown", Box, k);
                 AutocompleteMenu menu = Ui.Field<AutocompleteMenu>(Editor, "txtBoxAutoComplete");
                 string[] items = menu.Items.Items.Cast<AutocompleteItem>().Select(i => i.Text).ToArray();
                 Ui.Call(menu, "Hide");
